@@ -3,11 +3,263 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
+using Microsoft.Win32;
 
 namespace HotFixWrapper
 {
     partial class HotFixTasks
     {
+        #region Fields
+
+        private const string REGASM = "RegAsm.exe";
+        private const string GACUTILEXE = "gacutil.exe";
+
+        private const string APFW = @"APFW\";
+        private const string AFWVALIDATIONSRVCBIN = @"AFWValidationSrvc\bin\";
+        private const string APFWJAVASCRIPT = @"APFW\JavaScript";
+        private const string APFWWEBGRID3 = @"APFW\WebGrid3\";
+        private const string APFWCALENDARS = @"APFW\Calendar\";
+        private const string APFWACTIVITIES = @"APFW\Activities\";
+        private const string APFWACTIVITIESCONTROLS = @"APFW\Activities\Controls\";
+        private const string APFWADMIN = @"APFW\Admin\";
+        private const string APFWANALYTICS = @"APFW\Analytics\";
+        private const string APFWMARKETINGAUTOMATION = @"APFW\MarketingAutomation\";
+        private const string APFWGroups = @"APFW\Groups\";
+        private const string APFWNotes = @"APFW\Notes\";
+        private const string APFWHistory = @"APFW\History\";
+        private const string APFWImport = @"APFW\Import\";
+        private const string APFWLibrary = @"APFW\Library\";
+        private const string APFWLookups = @"APFW\Lookups\";
+        private const string APFWCONTROLS = @"APFW\Controls\";
+        private const string APFWCOMPANIES = @"APFW\Companies\";
+        private const string APFWCOMPONENTMODEL = @"APFW\ComponentModel\";
+        private const string APFWCUSTOMTABLES = @"APFW\CustomTables\";
+        private const string APFWDASHBOARD = @"APFW\Dashboard\";
+        private const string APFWDATABASE = @"APFW\Database\";
+        private const string APFWDEFINEFIELDSPAGES = @"APFW\DefineFieldsPages\";
+        private const string APFWDIALOGS = @"APFW\Dialogs\";
+        private const string APFWCSS = @"APFW\CSS\";
+        private const string APFWAPPTHEMESACT = @"APFW\App_Themes\ACT\";
+        private const string APFWAPPTHEMESSAFARI = @"APFW\App_Themes\Safari\";
+        private const string APFWAPPTHEMESTHEMEGREEN = @"APFW\App_Themes\ThemeGreen\";
+        private const string APFWAPPTHEMESTHEMESILVER = @"APFW\App_Themes\ThemeSilver\";
+        private const string APFWIMAGES = @"APFW\Images\";
+        private const string APFWIMAGESLEFTNAV = @"APFW\Images\LeftNav\";
+        private const string APFWIMAGESICONS = @"APFW\Images\Icons\";
+        private const string APFWIMAGESBIGBUTTONS = @"APFW\Images\BigButtons\";
+        private const string APFWMASTERPAGES = @"APFW\MasterPages\";
+        private const string APFWMAPSANDDIRECTIONS = @"APFW\MapsAndDirections\";
+        private const string APFWOPPORTUNITIES = @"APFW\Opportunities\";
+        private const string APFWVIEWSCONTACTS = @"APFW\Views\Contacts\";
+        private const string APFWCONTACTS = @"APFW\Contacts\";
+        private const string APFWT4ACONTROLS = @"APFW\T4AControls\";
+        private const string APFWT4ACONTROLSLIC = @"APFW\T4AControls\Lic\";
+        private const string APFWT4ACONTROLSCONTROLS = @"APFW\T4AControls\Controls\";
+        private const string APFWT4ACONTROLSFILES = @"APFW\T4AControls\Files\";
+
+        private StreamWriter swLog;
+        private bool bFailed = false;
+        private string ConfigFile = string.Empty;
+        private string sInstallPath = string.Empty;
+        private string sInstalledProduct = string.Empty;
+        private string sProductType = string.Empty;
+        private string sInstallLocale = string.Empty;
+        private string sBitness = string.Empty;
+        private string sOutlookIntInstallPath = string.Empty;
+        private string sActMailMergerInstallPath = string.Empty;
+
+        #endregion
+
+        #region Run
+
+        /// <summary>
+        /// Applies the hotfix in the current folder to the installed Act! product. Returns false if any step failed.
+        /// </summary>
+        public bool RunHotFix()
+        {
+            swLog = new StreamWriter("HotFix.log");
+            ConfigFile = "HotFixConfig.ini";
+            swLog.WriteLine("Starting HotFix in " + Directory.GetCurrentDirectory() + "...");
+
+            RegistryKey installKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ACT\Install", false);
+            if (installKey == null)
+            {
+                swLog.WriteLine(@"No Act! install found: HKEY_LOCAL_MACHINE\SOFTWARE\ACT\Install is missing. Nothing was copied.");
+                bFailed = true;
+            }
+            else
+            {
+                try
+                {
+                    sInstallPath = installKey.GetValue("InstallPath", "").ToString();
+                    sInstalledProduct = installKey.GetValue("Product", "").ToString();
+                    sInstallLocale = installKey.GetValue("Locale", "").ToString();
+                    installKey.Close();
+                    sProductType = sInstalledProduct.ToLower().Contains("web") ? "WEB" : "WINDOWS";
+                    sOutlookIntInstallPath = ProgramFilesx86() + @"\ACT\ACT for Web\ClientSrvs\Office\Outlook\";
+                    sActMailMergerInstallPath = ProgramFilesx86() + @"\ACT\ACT for Web\Mail Merge\";
+                    swLog.WriteLine("Installed product: " + sInstalledProduct + " (" + sProductType + "), locale: " + sInstallLocale + ", path: " + sInstallPath);
+                    swLog.Flush();
+
+                    ProcessFilesinCurrentFolder();
+
+                    StreamReader srAccessMainConfig = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
+                    AccessINI accessMainConfig = new AccessINI(srAccessMainConfig);
+                    CopyApplicationFiles(accessMainConfig.GetValue("Application", "Files").Split(','));
+
+                    if (sProductType == "WEB")
+                    {
+                        CopyAPFWFiles();
+                        CopyAFWValidationSrvcBinFiles();
+                        CopyAPFWJavaScriptFiles();
+                        CopyAPFWCalendarFiles();
+                        CopyAPFWActivitiesFiles();
+                        CopyAPFWAdminFiles();
+                        CopyAPFWActivitiesControlsFiles();
+                        CopyAPFWAnalyticsFiles();
+                        CopyAPFWMarketingAutomationFiles();
+                        CopyAPFWGroupsFiles();
+                        CopyAPFWNotesFiles();
+                        CopyAPFWHistoryFiles();
+                        CopyAPFWImportFiles();
+                        CopyAPFWLibraryFiles();
+                        CopyAPFWLookupsFiles();
+                        CopyAPFWControlsFiles();
+                        CopyAPFWCompaniesFiles();
+                        CopyAPFWComponentModelFiles();
+                        CopyAPFWCustomTablesFiles();
+                        CopyAPFWDashboardFiles();
+                        CopyAPFWDatabaseFiles();
+                        CopyAPFWDefineFieldsPagesFiles();
+                        CopyAPFWDialogsFiles();
+                        CopyAPFWCSSFiles();
+                        CopyAPFWAppThemesACTFiles();
+                        CopyAPFWAppThemesSafariFiles();
+                        CopyAPFWAppThemesThemeGreenFiles();
+                        CopyAPFWAppThemesThemeSilverFiles();
+                        CopyAPFWImagesFiles();
+                        CopyAPFWImagesLeftnavFiles();
+                        CopyAPFWMasterPagesFiles();
+                        CopyAPFWMapsAndDirectionsFiles();
+                        CopyAPFWImagesIconsFiles();
+                        CopyAPFWImagesBigButtonsFiles();
+                        CopyAPFWOpportunitiesFiles();
+                        CopyAPFWViewsContactsFiles();
+                        CopyAPFWContactsFiles();
+                        CopyAPFWT4AControlsFiles();
+                        CopyAPFWT4ALicFiles();
+                        CopyAPFWT4AControlsControlsFiles();
+                        CopyAPFWT4AControlsFilesFiles();
+                        CopyAPFWInsightFiles();
+                        CopyAPFWPipelineFiles();
+                        CopyScratchPadInstall();
+                        CopyOutlookIntegrationAllInstaller();
+                        CopyMailMergerSatellites();
+                        CopyOutlookIntegrationClient();
+                        CopyActMailMergerClient();
+                    }
+
+                    CopyActInsightFiles();
+                    CopyActPipelineFiles();
+                    CopyLocaleSpecificFiles();
+                    if (sProductType == "WEB")
+                    {
+                        CopyLocaleSpecificFilesWeb();
+                    }
+                    Copyx64Files();
+                    Copyx64LocaleSpecificFiles();
+                    GACx64Files();
+                    CopyPluginFiles();
+                    recreateDesktopShortcuts();
+                }
+                catch (Exception Ex)
+                {
+                    swLog.WriteLine("HotFix stopped." + "\r\n" + Ex.Message);
+                    bFailed = true;
+                }
+            }
+
+            swLog.WriteLine(bFailed ? "HotFix failed." : "HotFix succeeded.");
+            swLog.Close();
+            return !bFailed;
+        }
+
+        /// <summary>
+        /// Copy the files of a folder, and of its sub-folders when asked, creating the destination folder.
+        /// </summary>
+        private void DirectoryCopy(string sSourceDirName, string sDestDirName, bool bCopySubDirs)
+        {
+            DirectoryInfo dirSource = new DirectoryInfo(sSourceDirName);
+            if (!Directory.Exists(sDestDirName))
+            {
+                Directory.CreateDirectory(sDestDirName);
+            }
+
+            foreach (FileInfo file in dirSource.GetFiles())
+            {
+                string sDestFile = Path.Combine(sDestDirName, file.Name);
+                try
+                {
+                    file.CopyTo(sDestFile, true);
+                    swLog.WriteLine("Copied " + sDestFile);
+                }
+                catch (Exception Ex)
+                {
+                    swLog.WriteLine(file.FullName + " failed to copy to " + sDestDirName + "\r\n" + Ex.Message);
+                    bFailed = true;
+                }
+            }
+
+            if (bCopySubDirs)
+            {
+                foreach (DirectoryInfo subDir in dirSource.GetDirectories())
+                {
+                    DirectoryCopy(subDir.FullName, Path.Combine(sDestDirName, subDir.Name), bCopySubDirs);
+                }
+            }
+            swLog.Flush();
+        }
+
+        /// <summary>
+        /// Find each file of that name under the folder and replace it with the hotfix's copy, unless the installed copy has a higher file version.
+        /// </summary>
+        private void CheckFileVersionReplaceInDir(string sFileName, string sDirectory)
+        {
+            swLog.WriteLine("Find and replace " + sFileName + " in " + sDirectory);
+            Version vHotFix = GetFileVersion(sFileName);
+
+            foreach (string sInstalledFile in Directory.GetFiles(sDirectory, sFileName, SearchOption.AllDirectories))
+            {
+                try
+                {
+                    Version vInstalled = GetFileVersion(sInstalledFile);
+                    if (vInstalled > vHotFix)
+                    {
+                        swLog.WriteLine("Kept " + sInstalledFile + ": its version " + vInstalled + " is higher than " + vHotFix);
+                    }
+                    else
+                    {
+                        File.Copy(sFileName, sInstalledFile, true);
+                        swLog.WriteLine("Replaced " + sInstalledFile);
+                    }
+                }
+                catch (Exception Ex)
+                {
+                    swLog.WriteLine(sInstalledFile + " failed to be replaced." + "\r\n" + Ex.Message);
+                    bFailed = true;
+                }
+            }
+            swLog.Flush();
+        }
+
+        private static Version GetFileVersion(string sFilePath)
+        {
+            FileVersionInfo fileVersion = FileVersionInfo.GetVersionInfo(Path.GetFullPath(sFilePath));
+            return new Version(fileVersion.FileMajorPart, fileVersion.FileMinorPart, fileVersion.FileBuildPart, fileVersion.FilePrivatePart);
+        }
+
+        #endregion
+
         #region File Copies
 
         /// <summary>
