@@ -73,6 +73,18 @@ namespace HotFixWrapper.Tests
             File.WriteAllText(sPath, sContent);
         }
 
+        /// <summary>
+        /// Puts a stand-in of stubs/ (RegAsm.exe, gacutil.exe) where the code starts it, and returns the path of its log.
+        /// Mono turns the backslashes of a program's path into separators before it starts it.
+        /// </summary>
+        public static string Stub(string sName, string sPath)
+        {
+            sPath = sPath.Replace('\\', '/');
+            Directory.CreateDirectory(Path.GetDirectoryName(sPath));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs", sName), sPath);
+            return sPath + ".log";
+        }
+
         public string InFolder(string sName)
         {
             return Path.Combine(Folder, sName);
