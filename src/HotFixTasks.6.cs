@@ -1006,9 +1006,9 @@ namespace HotFixWrapper
                             string[] sDirs = Directory.GetDirectories(sInstallPath, "*-*");
                             foreach (var dir in sDirs)
                             {
-                                if (File.Exists(sInstallPath + dir + @"Act.UI.WordProcessor.resources.dll"))
+                                if (File.Exists(dir + @"\Act.UI.WordProcessor.resources.dll"))
                                 {
-                                    sTargetLanguageSubdir = sInstallPath + dir;
+                                    sTargetLanguageSubdir = dir;
                                     swLog.WriteLine("Target path for locale specific files is " + sTargetLanguageSubdir);
                                 }
                             }
