@@ -40,11 +40,9 @@ namespace Shell32
             this.sFolderPath = sFolderPath;
         }
 
-        /// <summary>The item of that name in the folder, or null when the folder has none.</summary>
         public FolderItem Item(object index)
         {
-            string sItemPath = Path.Combine(sFolderPath, index.ToString());
-            return File.Exists(sItemPath) ? new FolderItem(sItemPath) : null;
+            return new FolderItem(Path.Combine(sFolderPath, index.ToString()));
         }
     }
 
