@@ -161,7 +161,7 @@ namespace HotFixWrapper
             }    // libamchartsammap folder
             swLog.WriteLine("Starting libamchartsammap...");
             sFISFile = string.Empty;
-            sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\";
+            sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\ammap\";
             if (!Directory.Exists(sApplicationPath))
             {
                 Directory.CreateDirectory(sApplicationPath);
