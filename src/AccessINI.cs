@@ -5,7 +5,7 @@ using System.IO;
 namespace HotFixWrapper
 {
     /// <summary>
-    /// Reads an INI file: [Section] lines and key=value lines. Section and key names are matched without regard to case.
+    /// Reads an INI file: [Section] lines and key=value lines, then closes the reader. Section and key names are matched without regard to case.
     /// </summary>
     internal class AccessINI
     {
@@ -32,6 +32,7 @@ namespace HotFixWrapper
                     }
                 }
             }
+            trIni.Close();
         }
 
         /// <summary>

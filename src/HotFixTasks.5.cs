@@ -19,21 +19,21 @@ namespace HotFixWrapper
                 //and delete the .dlls for the alternate product type in the process.
                 try
                 {
-                    if (fileName.Contains("_win") && sProductType == "WINDOWS")
+                    if (Path.GetFileName(fileName).Contains("_win") && sProductType == "WINDOWS")
                     {
-                        string tmpWin = fileName.Remove(fileName.IndexOf('_')) + ".dll"; 
+                        string tmpWin = fileName.Remove(fileName.LastIndexOf("_win")) + ".dll"; 
                         System.IO.File.Copy(fileName, tmpWin, true);
                         System.IO.File.Delete(fileName);
                     }
-                    else if (fileName.Contains("_web") && sProductType == "WEB")
+                    else if (Path.GetFileName(fileName).Contains("_web") && sProductType == "WEB")
                     {
-                        string tmpWeb = fileName.Remove(fileName.IndexOf('_')) + ".dll"; 
+                        string tmpWeb = fileName.Remove(fileName.LastIndexOf("_web")) + ".dll"; 
                         System.IO.File.Copy(fileName, tmpWeb, true);
                         System.IO.File.Delete(fileName);
                     }
                     else
                     {
-                        if (fileName.Contains("_web") || fileName.Contains("_win"))
+                        if (Path.GetFileName(fileName).Contains("_web") || Path.GetFileName(fileName).Contains("_win"))
                         {
                             System.IO.File.Delete(fileName);
                         }
@@ -84,6 +84,7 @@ namespace HotFixWrapper
                         try
                         {
                             sNetVersion = key.GetValue("Release", "").ToString();
+                            key.Close();
                             swLog.WriteLine(".NET version: " + sNetVersion);
                         }
                         catch (Exception exNetVer)

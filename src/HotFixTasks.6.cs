@@ -174,6 +174,8 @@ namespace HotFixWrapper
                     sUtilsResources = "AUDevExpress.Utils.v18.1.UI.resources.dll";
                     sHtmlCoreResources = "AUDevExpress.Web.ASPxHtmlEditor.v18.1.resources.dll";
                     sReportResources = "AUDevExpress.XtraReports.v18.1.resources.dll";
+                    sWorkDir = sInstallPath + @"en\";
+                    sWorkDirWebControls = sInstallPath + @"APFW\bin\en\";
                     sQLM1 = "Qlm1AU.xml";
                     sQLM2 = "Qlm2AU.xml";
                     sQLM3 = "Qlm3AU.xml";
@@ -202,6 +204,8 @@ namespace HotFixWrapper
                     sUtilsResources = "CADevExpress.Utils.v18.1.UI.resources.dll";
                     sHtmlCoreResources = "CADevExpress.Web.ASPxHtmlEditor.v18.1.resources.dll";
                     sReportResources = "CADevExpress.XtraReports.v18.1.resources.dll";
+                    sWorkDir = sInstallPath + @"en\";
+                    sWorkDirWebControls = sInstallPath + @"APFW\bin\en\";
                     sQLM1 = "Qlm1.xml";
                     sQLM2 = "Qlm2.xml";
                     sQLM3 = "Qlm3.xml";
@@ -230,6 +234,8 @@ namespace HotFixWrapper
                     sUtilsResources = "EUDevExpress.Utils.v18.1.UI.resources.dll";
                     sHtmlCoreResources = "EUDevExpress.Web.ASPxHtmlEditor.v18.1.resources.dll";
                     sReportResources = "EUDevExpress.XtraReports.v18.1.resources.dll";
+                    sWorkDir = sInstallPath + @"en\";
+                    sWorkDirWebControls = sInstallPath + @"APFW\bin\en\";
                     sQLM1 = "Qlm1UK.xml";
                     sQLM2 = "Qlm2UK.xml";
                     sQLM3 = "Qlm3UK.xml";
@@ -258,6 +264,8 @@ namespace HotFixWrapper
                     sUtilsResources = "UKDevExpress.Utils.v18.1.UI.resources.dll";
                     sHtmlCoreResources = "UKDevExpress.Web.ASPxHtmlEditor.v18.1.resources.dll";
                     sReportResources = "UKDevExpress.XtraReports.v18.1.resources.dll";
+                    sWorkDir = sInstallPath + @"en\";
+                    sWorkDirWebControls = sInstallPath + @"APFW\bin\en\";
                     sQLM1 = "Qlm1UK.xml";
                     sQLM2 = "Qlm2UK.xml";
                     sQLM3 = "Qlm3UK.xml";
@@ -286,6 +294,8 @@ namespace HotFixWrapper
                     sUtilsResources = "LADevExpress.Utils.v18.1.UI.resources.dll";
                     sHtmlCoreResources = "LADevExpress.Web.ASPxHtmlEditor.v18.1.resources.dll";
                     sReportResources = "LADevExpress.XtraReports.v18.1.resources.dll";
+                    sWorkDir = sInstallPath + @"en\";
+                    sWorkDirWebControls = sInstallPath + @"APFW\bin\en\";
                     sQLM1 = "Qlm1.xml";
                     sQLM2 = "Qlm2.xml";
                     sQLM3 = "Qlm3.xml";
@@ -315,6 +325,8 @@ namespace HotFixWrapper
                     sUtilsResources = "ESDevExpress.Utils.v18.1.UI.resources.dll";
                     sHtmlCoreResources = "ESDevExpress.Web.ASPxHtmlEditor.v18.1.resources.dll";
                     sReportResources = "ESDevExpress.XtraReports.v18.1.resources.dll";
+                    sWorkDir = sInstallPath + @"es\";
+                    sWorkDirWebControls = sInstallPath + @"APFW\bin\es\";
                     sHomeShell = "ESHomeShell.aspx";
                     sActiny = "EU_Act9AB32.dll";
                     sApfw = "EU_Apfw9AB32.dll";
@@ -322,7 +334,7 @@ namespace HotFixWrapper
 
 
                 case ("PT"): //Portuguese
-                    sLanguageSubdir = "es-PT";
+                    sLanguageSubdir = "pt-PT";
                     sProductExecutable = "Act!PT.exe.config";
                     sAssembly = "Act.Data.CreationPT.dll";
                     sDashboard = "Act.Dashboard.DataChartPT.xml";
@@ -342,6 +354,8 @@ namespace HotFixWrapper
                     sUtilsResources = "PTDevExpress.Utils.v18.1.UI.resources.dll";
                     sHtmlCoreResources = "PTDevExpress.Web.ASPxHtmlEditor.v18.1.resources.dll";
                     sReportResources = "PTDevExpress.XtraReports.v18.1.resources.dll";
+                    sWorkDir = sInstallPath + @"pt\";
+                    sWorkDirWebControls = sInstallPath + @"APFW\bin\pt\";
                     sHomeShell = "PTHomeShell.aspx";
                     sActiny = "PT_Act9AB32.dll";
                     sApfw = "PT_Apfw9AB32.dll";

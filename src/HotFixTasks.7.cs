@@ -69,7 +69,7 @@ namespace HotFixWrapper
                     sDestinationPathMobile1 = "APFW\\JavaScript\\Mobile\\ES\\";
                     sMobileJS = "ACTMobileES.min.js";
                     break;
-                case "PT": sLocaleLC = "es-PT";
+                case "PT": sLocaleLC = "pt-PT";
                     sDestinationPathMobile1 = "APFW\\JavaScript\\Mobile\\ES\\";
                     sMobileJS = "ACTMobilePT.min.js";
                     break;
@@ -303,7 +303,7 @@ namespace HotFixWrapper
 								sExePath = sInstallPath + "Scratchpad\\inst\\Act! Scratchpad (Web).exe";
 
 								Shell32.Shell shell = new Shell32.Shell();
-								Shell32.Folder folder = shell.NameSpace(System.Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+								Shell32.Folder folder = shell.NameSpace(@"c:\Users\Public\Desktop");
 								Shell32.FolderItem link = folder.Items().Item(sShortcutName + ".lnk");
 								
 								var shellLink = (Shell32.ShellLinkObject)link.GetLink;
@@ -381,6 +381,7 @@ namespace HotFixWrapper
                     try
                     {
                         sBitness = OutlookBitnesskey.GetValue("Bitness", "").ToString();
+                        OutlookBitnesskey.Close();
                     }
                     catch (Exception bEx)
                     {
@@ -439,6 +440,7 @@ namespace HotFixWrapper
                         try
                         {
                             sBitness = OutlookBitnesskey.GetValue("Bitness", "").ToString();
+                            OutlookBitnesskey.Close();
                         }
                         catch (Exception nrbEx)
                         {
@@ -560,10 +562,10 @@ namespace HotFixWrapper
                     sx64APFW9AB32DLL = "64LA_Apfw9AB32.dll";
                     break;
                 case "ES": sLocaleLC = "es-ES";
-                    sx64ACT9AB32DLL = "64LA_Act9AB32.dll";
-                    sx64APFW9AB32DLL = "64LA_Apfw9AB32.dll";
+                    sx64ACT9AB32DLL = "64ES_Act9AB32.dll";
+                    sx64APFW9AB32DLL = "64ES_Apfw9AB32.dll";
                     break;
-                case "PT": sLocaleLC = "es-PT";
+                case "PT": sLocaleLC = "pt-PT";
                     sx64ACT9AB32DLL = "64PT_Act9AB32.dll";
                     sx64APFW9AB32DLL = "64PT_Apfw9AB32.dll";
                     break;
@@ -743,7 +745,6 @@ namespace HotFixWrapper
                             ProcessStartInfo startInfo = new ProcessStartInfo(sInstallPath + GACUTILEXE);
                             startInfo.WindowStyle = ProcessWindowStyle.Hidden;
                             startInfo.Arguments = "/i x64\\" + sFilename;
-                            Process.Start(startInfo);
                             Process.Start(startInfo).WaitForExit();
                             swLog.WriteLine("GACed " + sFilename);
                             swLog.Flush();

@@ -348,8 +348,11 @@ namespace HotFixWrapper
             {
                 try
                 {
-                    swLog.WriteLine("Deleting: " + sOIAllInstallerDest);
-                    Directory.Delete(sOIAllInstallerDest, true);
+                    if (Directory.Exists(sOIAllInstallerDest) && Directory.Exists(sOIAllInstallerorig))
+                    {
+                        swLog.WriteLine("Deleting: " + sOIAllInstallerDest);
+                        Directory.Delete(sOIAllInstallerDest, true);
+                    }
                     swLog.WriteLine("Copying from: " + sOIAllInstallerorig);
                     swLog.WriteLine("Copying to: " + sOIAllInstallerDest);
                     swLog.Flush();
@@ -399,6 +402,8 @@ namespace HotFixWrapper
                             info.WindowStyle = ProcessWindowStyle.Hidden;
                             info.Arguments = sUnRegArg;
                             Process p = Process.Start(info);
+                            p.WaitForExit();
+                            p.Close();
                             swLog.WriteLine("unRegasm'd " + sFileName);
                             System.Threading.Thread.Sleep(2000);
                         }
@@ -415,6 +420,8 @@ namespace HotFixWrapper
                             info.WindowStyle = ProcessWindowStyle.Hidden;
                             info.Arguments = sRegArg;
                             Process p = Process.Start(info);
+                            p.WaitForExit();
+                            p.Close();
                             swLog.WriteLine("Regasm'd " + sFileName);
                             System.Threading.Thread.Sleep(2000);
                         }

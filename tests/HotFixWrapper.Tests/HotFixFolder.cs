@@ -23,10 +23,10 @@ namespace HotFixWrapper.Tests
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry"));
         }
 
-        public HotFixFolder(string sProduct = "Act! Premium (Web)", string sLocale = "")
+        public HotFixFolder(string sProduct = "Act! Premium (Web)", string sLocale = "", string sFolderName = "hotfix")
         {
             Root = Path.Combine(Path.GetTempPath(), "hfw" + Guid.NewGuid().ToString("N"));
-            Folder = Directory.CreateDirectory(Path.Combine(Root, "hotfix")).FullName;
+            Folder = Directory.CreateDirectory(Path.Combine(Root, sFolderName)).FullName;
             Install = Directory.CreateDirectory(Path.Combine(Root, "install")).FullName + "/";
             Environment.SetEnvironmentVariable("ProgramFiles(x86)", Path.Combine(Root, "pf"));
             Registry.LocalMachine.DeleteSubKeyTree("SOFTWARE", false);

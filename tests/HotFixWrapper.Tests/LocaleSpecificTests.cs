@@ -45,6 +45,22 @@ namespace HotFixWrapper.Tests
         }
 
         [Fact]
+        public void EnglishResourcesGoToTheInstallsEnglishFolder()
+        {
+            using (HotFixFolder hotFix = new HotFixFolder(sLocale: "UK"))
+            {
+                hotFix.Config("[LocaleSpecific]\r\nFiles=QlmControls.resources.dll\r\n");
+                hotFix.Add("UKTables4Act.Lang.resources.dll", @"en-gb_assembly\QlmControls.resources.dll");
+
+                Assert.True(hotFix.Run(), hotFix.Log);
+
+                Assert.Equal("UKTables4Act.Lang.resources.dll", File.ReadAllText(hotFix.Install + @"en\Tables4Act.Lang.resources.dll"));
+                Assert.Equal("UKTables4Act.Lang.resources.dll", File.ReadAllText(hotFix.Install + @"APFW\bin\en\Tables4Act.Lang.resources.dll"));
+                Assert.Equal(@"en-gb_assembly\QlmControls.resources.dll", File.ReadAllText(hotFix.Install + @"en\QlmControls.resources.dll"));
+            }
+        }
+
+        [Fact]
         public void LocaleWebFilesGoToTheMobileAndLayoutEditorFolders()
         {
             using (HotFixFolder hotFix = new HotFixFolder(sLocale: "FR"))

@@ -39,5 +39,28 @@ namespace HotFixWrapper.Tests
                 Assert.True(File.Exists(sMailMergerInstall + "Act.MailMerge.dll"));
             }
         }
+
+        [Fact]
+        public void InstallerGoesIntoAMissingFolderAndWithoutItTheOldOneIsKept()
+        {
+            using (HotFixFolder hotFix = new HotFixFolder())
+            {
+                hotFix.Config("[OutlookIntegration]\r\nAllInstaller=true\r\n");
+                HotFixFolder.Write(Path.Combine(hotFix.InFolder(@"OutlookIntInst\"), "setup.exe"), "new setup");
+
+                Assert.True(hotFix.Run(), hotFix.Log);
+
+                Assert.Equal("new setup", File.ReadAllText(Path.Combine(hotFix.Install + @"APFW\OutlookInt\", "setup.exe")));
+            }
+            using (HotFixFolder hotFix = new HotFixFolder())
+            {
+                hotFix.Config("[OutlookIntegration]\r\nAllInstaller=true\r\n");
+                HotFixFolder.Write(Path.Combine(hotFix.Install + @"APFW\OutlookInt\", "old.exe"), "old");
+
+                Assert.False(hotFix.Run());
+
+                Assert.True(File.Exists(Path.Combine(hotFix.Install + @"APFW\OutlookInt\", "old.exe")));
+            }
+        }
     }
 }

@@ -20,5 +20,21 @@ namespace HotFixWrapper.Tests
                 Assert.False(File.Exists(hotFix.InFolder("Act.Web.Controls_win.dll")));
             }
         }
+
+        [Fact]
+        public void OnlyTheFileNameIsLookedAtAndOnlyItsTagIsCut()
+        {
+            using (HotFixFolder hotFix = new HotFixFolder(sFolderName: "hot_fix_win"))
+            {
+                hotFix.Config("");
+                hotFix.Add("Act_Web_Controls_web.dll", "Act_Web_Controls_win.dll", "Other.dll");
+
+                Assert.True(hotFix.Run(), hotFix.Log);
+
+                Assert.Equal("Act_Web_Controls_web.dll", File.ReadAllText(hotFix.InFolder("Act_Web_Controls.dll")));
+                Assert.False(File.Exists(hotFix.InFolder("Act_Web_Controls_win.dll")));
+                Assert.True(File.Exists(hotFix.InFolder("Other.dll")));
+            }
+        }
     }
 }
