@@ -14,7 +14,7 @@ namespace HotFixWrapper
 
             // hostedPipeline folder
             swLog.WriteLine("Starting hostedPipeline...");
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
             string sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\";
             if (!Directory.Exists(sApplicationPath))
             {
@@ -24,27 +24,27 @@ namespace HotFixWrapper
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWPipeline", "hosted");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(@"APFWPipeline\" + sFISFile, sApplicationPath + sFISFile, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFISFile);
+                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy hosted files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy hosted files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -53,7 +53,7 @@ namespace HotFixWrapper
 
             // css folder
             swLog.WriteLine("Starting css...");
-            sFISFile = string.Empty;
+            sFileName = string.Empty;
             sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\css\";
             if (!Directory.Exists(sApplicationPath))
             {
@@ -66,32 +66,32 @@ namespace HotFixWrapper
 
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(@"APFWPipeline\" + sFISFile, sApplicationPath + sFISFile, true);
+                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
 
-                        swLog.WriteLine("Copied " + sApplicationPath + sFISFile);
+                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy css files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy css files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
                 }
             }  // images folder
             swLog.WriteLine("Starting images...");
-            sFISFile = string.Empty;
+            sFileName = string.Empty;
             sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\images\";
             if (!Directory.Exists(sApplicationPath))
             {
@@ -103,29 +103,29 @@ namespace HotFixWrapper
             sKeys = accessINI.GetValue("APFWPipeline", "images");
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFISFile, sApplicationPath + sFISFile, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFISFile);
+                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy images files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy images files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
                 }
             }    // lib folder
             swLog.WriteLine("Starting lib...");
-            sFISFile = string.Empty;
+            sFileName = string.Empty;
             sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\";
             if (!Directory.Exists(sApplicationPath))
             {
@@ -137,30 +137,30 @@ namespace HotFixWrapper
             sKeys = accessINI.GetValue("APFWPipeline", "lib");
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFISFile, sApplicationPath + sFISFile, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFISFile);
+                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy lib files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy lib files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
                 }
             }    // libamchartsammap folder
             swLog.WriteLine("Starting libamchartsammap...");
-            sFISFile = string.Empty;
+            sFileName = string.Empty;
             sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\ammap\";
             if (!Directory.Exists(sApplicationPath))
             {
@@ -172,29 +172,29 @@ namespace HotFixWrapper
             sKeys = accessINI.GetValue("APFWPipeline", "libamchartsammap");
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFISFile, sApplicationPath + sFISFile, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFISFile);
+                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy libamchartsammap files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libamchartsammap files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
                 }
             }    // libamchartsammapmapsjs folder
             swLog.WriteLine("Starting libamchartsammapmapsjs...");
-            sFISFile = string.Empty;
+            sFileName = string.Empty;
             sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\ammap\maps\js\";
             if (!Directory.Exists(sApplicationPath))
             {
@@ -206,29 +206,29 @@ namespace HotFixWrapper
             sKeys = accessINI.GetValue("APFWPipeline", "libamchartsammapmapsjs");
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
 
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFISFile, sApplicationPath + sFISFile, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFISFile);
+                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy libamchartsammapmapsjs files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libamchartsammapmapsjs files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
             }    // libamchartsammapmapssvg folder
             swLog.WriteLine("Starting libamchartsammapmapssvg...");
-            sFISFile = string.Empty;
+            sFileName = string.Empty;
             sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\ammap\maps\svg\";
             if (!Directory.Exists(sApplicationPath))
             {
@@ -240,29 +240,29 @@ namespace HotFixWrapper
             sKeys = accessINI.GetValue("APFWPipeline", "libamchartsammapmapssvg");
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFISFile, sApplicationPath + sFISFile, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFISFile);
+                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy libamchartsammapmapssvg files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libamchartsammapmapssvg files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
                 }
             }    // libcssimages folder
             swLog.WriteLine("Starting libcssimages...");
-            sFISFile = string.Empty;
+            sFileName = string.Empty;
             sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\css\images\";
             if (!Directory.Exists(sApplicationPath))
             {
@@ -274,28 +274,28 @@ namespace HotFixWrapper
             sKeys = accessINI.GetValue("APFWPipeline", "libcssimages");
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFISFile, sApplicationPath + sFISFile, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFISFile);
+                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy libcssimages files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libcssimages files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
             }    // src folder
             swLog.WriteLine("Starting src...");
-            sFISFile = string.Empty;
+            sFileName = string.Empty;
             sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\src\";
             if (!Directory.Exists(sApplicationPath))
             {
@@ -307,22 +307,22 @@ namespace HotFixWrapper
             sKeys = accessINI.GetValue("APFWPipeline", "src");
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFISFile, sApplicationPath + sFISFile, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFISFile);
+                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy src files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy src files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -345,33 +345,33 @@ namespace HotFixWrapper
         {
             swLog.WriteLine("Starting CopyAPFWActivitiesFiles...");
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWActivities", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWACTIVITIES + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWACTIVITIES + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWACTIVITIES + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWACTIVITIES + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy Activities files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy Activities files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -383,33 +383,33 @@ namespace HotFixWrapper
         private void CopyAPFWAdminFiles()
         {
             swLog.WriteLine("Starting CopyAPFWAdminFiles...");
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWAdmin", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWADMIN + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWADMIN + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWADMIN + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWADMIN + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy Admin files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy Admin files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -422,33 +422,33 @@ namespace HotFixWrapper
         {
             swLog.WriteLine("Starting CopyAPFWActivitiesControlsFiles...");
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWActivitiesControls", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWACTIVITIESCONTROLS + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWACTIVITIESCONTROLS + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWACTIVITIESCONTROLS + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWACTIVITIESCONTROLS + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy Activities files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy Activities files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -461,33 +461,33 @@ namespace HotFixWrapper
         {
             swLog.WriteLine("Starting CopyAPFWAnalyticsFiles...");
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWAnalytics", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWANALYTICS + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWANALYTICS + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWANALYTICS + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWANALYTICS + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy Analytics files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy Analytics files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -500,33 +500,33 @@ namespace HotFixWrapper
         {
             swLog.WriteLine("Starting CopyAPFWMarketingAutomationFiles...");
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWMarketingAutomation", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWMARKETINGAUTOMATION + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWMARKETINGAUTOMATION + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWMARKETINGAUTOMATION + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWMARKETINGAUTOMATION + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy MarketingAutomation files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy MarketingAutomation files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -540,43 +540,43 @@ namespace HotFixWrapper
             swLog.WriteLine("Starting CopyAPFWGroupsFiles...");
             swLog.Flush();
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWGroups", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        if (sFISFile.Contains("PagedTree.aspx"))
+                        if (sFileName.Contains("PagedTree.aspx"))
                         { // Change the NEW file name to destination file name
-                            File.Copy("groups_PagedTree.aspx", sInstallPath + APFWGroups + sFISFile, true);
-                            swLog.WriteLine("Copied " + sInstallPath + APFWGroups + "groups_PagedTree.aspx to " + sFISFile);
+                            File.Copy("groups_PagedTree.aspx", sInstallPath + APFWGroups + sFileName, true);
+                            swLog.WriteLine("Copied " + sInstallPath + APFWGroups + "groups_PagedTree.aspx to " + sFileName);
                             swLog.Flush();
                         }
                         else
                         {
-                            File.Copy(sFISFile, sInstallPath + APFWGroups + sFISFile, true);
-                            swLog.WriteLine("Copied " + sInstallPath + APFWGroups + sFISFile);
+                            File.Copy(sFileName, sInstallPath + APFWGroups + sFileName, true);
+                            swLog.WriteLine("Copied " + sInstallPath + APFWGroups + sFileName);
                             swLog.Flush();
                         }
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy Groups files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy Groups files.\r\n" + ex.Message);
                         swLog.Flush();
                         bFailed = true;
                     }
@@ -591,34 +591,34 @@ namespace HotFixWrapper
             swLog.WriteLine("Starting CopyAPFWNotesFiles...");
             swLog.Flush();
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWNotes", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWNotes + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWNotes + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWNotes + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWNotes + sFileName);
                         swLog.Flush();
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy Notes files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy Notes files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -631,34 +631,34 @@ namespace HotFixWrapper
             swLog.WriteLine("Starting CopyAPFWHistoryFiles...");
             swLog.Flush();
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWHistory", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWHistory + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWHistory + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWHistory + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWHistory + sFileName);
                         swLog.Flush();
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy History files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy History files.\r\n" + ex.Message);
                         swLog.Flush();
                         bFailed = true;
                     }
@@ -672,34 +672,34 @@ namespace HotFixWrapper
             swLog.WriteLine("Starting CopyAPFWImportFile...");
             swLog.Flush();
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWImport", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWImport + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWImport + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWImport + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWImport + sFileName);
                         swLog.Flush();
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy Import files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy Import files.\r\n" + ex.Message);
                         swLog.Flush();
                         bFailed = true;
                     }
@@ -713,34 +713,34 @@ namespace HotFixWrapper
             swLog.WriteLine("Starting CopyAPFWLibraryFiles...");
             swLog.Flush();
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWLibrary", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWLibrary + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWLibrary + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWLibrary + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWLibrary + sFileName);
                         swLog.Flush();
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy CopyAPFWLibraryFiles files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy CopyAPFWLibraryFiles files.\r\n" + ex.Message);
                         swLog.Flush();
                         bFailed = true;
                     }
@@ -754,34 +754,34 @@ namespace HotFixWrapper
             swLog.WriteLine("Starting CopyAPFWLookupsFiles...");
             swLog.Flush();
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWLookups", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWLookups + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWLookups + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWLookups + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWLookups + sFileName);
                         swLog.Flush();
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy Groups files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy Groups files.\r\n" + ex.Message);
                         swLog.Flush();
                         bFailed = true;
                     }
@@ -794,33 +794,33 @@ namespace HotFixWrapper
         {
             swLog.WriteLine("Starting CopyAPFWFiles...");
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFW", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(@"APFW\" + sFISFile, sInstallPath + APFW + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFW + sFISFile);
+                        File.Copy(@"APFW\" + sFileName, sInstallPath + APFW + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFW + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy APFW files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy APFW files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -834,33 +834,33 @@ namespace HotFixWrapper
         {
             swLog.WriteLine("Starting CopyAFWValidationSrvcBinFiles...");
 
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("AFWValidationSrvcBin", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + AFWVALIDATIONSRVCBIN + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + AFWVALIDATIONSRVCBIN + sFISFile);
+                        File.Copy(sFileName, sInstallPath + AFWVALIDATIONSRVCBIN + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + AFWVALIDATIONSRVCBIN + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy APFW files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy APFW files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -873,33 +873,33 @@ namespace HotFixWrapper
         private void CopyAPFWControlsFiles()
         {
             swLog.WriteLine("Starting CopyAPFWControlsFiles...");
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWControls", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWCONTROLS + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWCONTROLS + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWCONTROLS + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWCONTROLS + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy Controls files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy Controls files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -912,33 +912,33 @@ namespace HotFixWrapper
         private void CopyAPFWCompaniesFiles()
         {
             swLog.WriteLine("Starting CopyAPFWCompaniesFiles...");
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWComanies", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWCOMPANIES + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWCOMPANIES + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWCOMPANIES + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWCOMPANIES + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy Companies files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy Companies files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 
@@ -951,33 +951,33 @@ namespace HotFixWrapper
         private void CopyAPFWComponentModelFiles()
         {
             swLog.WriteLine("Starting CopyAPFWComponentModelFiles...");
-            string sFISFile = string.Empty;
+            string sFileName = string.Empty;
 
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             AccessINI accessINI = new AccessINI(srReader);
             string sKeys = accessINI.GetValue("APFWComponentModel", "Files");
-            char[] chTok = { ',' };
+            char[] delimiters = { ',' };
             if (sKeys.Length > 0)
             {
-                Array sKeyArray = sKeys.Split(chTok);
+                Array sKeyArray = sKeys.Split(delimiters);
 
                 for (int i = 0; i < sKeyArray.Length; i++)
                 {
                     try
                     {
-                        sFISFile = sKeyArray.GetValue(i).ToString();
-                        if (sFISFile == "")
+                        sFileName = sKeyArray.GetValue(i).ToString();
+                        if (sFileName == "")
                         {
                             continue;
                         }
 
-                        File.Copy(sFISFile, sInstallPath + APFWCOMPONENTMODEL + sFISFile, true);
-                        swLog.WriteLine("Copied " + sInstallPath + APFWCOMPONENTMODEL + sFISFile);
+                        File.Copy(sFileName, sInstallPath + APFWCOMPONENTMODEL + sFileName, true);
+                        swLog.WriteLine("Copied " + sInstallPath + APFWCOMPONENTMODEL + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sFISFile + " failed to copy ComponentModel files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy ComponentModel files.\r\n" + ex.Message);
                         bFailed = true;
                     }
 

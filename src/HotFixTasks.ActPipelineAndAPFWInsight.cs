@@ -36,13 +36,13 @@ namespace HotFixWrapper
             objReader.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI = new AccessINI((TextReader)objReader);
 
-            String asvList; //list of files returned from config INI
-            asvList = configINI.GetValue("ActPipeline", "actpipeline");
-            char[] MyChar = { ',' };
+            String sFileList; //list of files returned from config INI
+            sFileList = configINI.GetValue("ActPipeline", "actpipeline");
+            char[] delimiters = { ',' };
 
-            if (asvList.Length > 0)
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -79,10 +79,10 @@ namespace HotFixWrapper
             objReader2.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI2 = new AccessINI((TextReader)objReader2);
 
-            asvList = configINI2.GetValue("ActPipeline", "css"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI2.GetValue("ActPipeline", "css"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -117,10 +117,10 @@ namespace HotFixWrapper
             objReader3.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI3 = new AccessINI((TextReader)objReader3);
 
-            asvList = configINI3.GetValue("ActPipeline", "images"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI3.GetValue("ActPipeline", "images"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -154,10 +154,10 @@ namespace HotFixWrapper
             objReader4.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI4 = new AccessINI((TextReader)objReader4);
 
-            asvList = configINI4.GetValue("ActPipeline", "lib"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI4.GetValue("ActPipeline", "lib"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -192,10 +192,10 @@ namespace HotFixWrapper
             objReader5.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI5 = new AccessINI((TextReader)objReader5);
 
-            asvList = configINI5.GetValue("ActPipeline", "libamchartsammap"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI5.GetValue("ActPipeline", "libamchartsammap"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -231,10 +231,10 @@ namespace HotFixWrapper
             objReader6.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI6 = new AccessINI((TextReader)objReader6);
 
-            asvList = configINI6.GetValue("ActPipeline", "libamchartsammapmapsjs"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI6.GetValue("ActPipeline", "libamchartsammapmapsjs"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -268,10 +268,10 @@ namespace HotFixWrapper
             objReader7.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI7 = new AccessINI((TextReader)objReader7);
 
-            asvList = configINI7.GetValue("ActPipeline", "libamchartsammapmapssvg"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI7.GetValue("ActPipeline", "libamchartsammapmapssvg"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -308,10 +308,10 @@ namespace HotFixWrapper
             objReader8.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI8 = new AccessINI((TextReader)objReader8);
 
-            asvList = configINI8.GetValue("ActPipeline", "libcssimages"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI8.GetValue("ActPipeline", "libcssimages"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -347,10 +347,10 @@ namespace HotFixWrapper
             objReader9.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI9 = new AccessINI((TextReader)objReader9);
 
-            asvList = configINI9.GetValue("ActPipeline", "src"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI9.GetValue("ActPipeline", "src"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -397,13 +397,13 @@ namespace HotFixWrapper
             objReader.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI = new AccessINI((TextReader)objReader);
 
-            String asvList; //list of files returned from config INI
-            asvList = configINI.GetValue("APFWInsight", "hosted");
-            char[] MyChar = { ',' };
+            String sFileList; //list of files returned from config INI
+            sFileList = configINI.GetValue("APFWInsight", "hosted");
+            char[] delimiters = { ',' };
             
-            if (asvList.Length > 0)
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -437,10 +437,10 @@ namespace HotFixWrapper
             objReader2.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI2 = new AccessINI((TextReader)objReader2);
 
-            asvList = configINI2.GetValue("APFWInsight", "css"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI2.GetValue("APFWInsight", "css"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -473,10 +473,10 @@ namespace HotFixWrapper
             objReader3.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI3 = new AccessINI((TextReader)objReader3);
 
-            asvList = configINI3.GetValue("APFWInsight", "images"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI3.GetValue("APFWInsight", "images"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -509,10 +509,10 @@ namespace HotFixWrapper
             objReader4.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI4 = new AccessINI((TextReader)objReader4);
 
-            asvList = configINI4.GetValue("APFWInsight", "lib"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI4.GetValue("APFWInsight", "lib"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -545,10 +545,10 @@ namespace HotFixWrapper
             objReader5.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI5 = new AccessINI((TextReader)objReader5);
 
-            asvList = configINI5.GetValue("APFWInsight", "libamcharts"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI5.GetValue("APFWInsight", "libamcharts"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -581,10 +581,10 @@ namespace HotFixWrapper
             objReader6.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI6 = new AccessINI((TextReader)objReader6);
 
-            asvList = configINI6.GetValue("APFWInsight", "libamchartsammap"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI6.GetValue("APFWInsight", "libamchartsammap"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -617,10 +617,10 @@ namespace HotFixWrapper
             objReader7.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI7 = new AccessINI((TextReader)objReader7);
 
-            asvList = configINI7.GetValue("APFWInsight", "libamchartsammapmapsjs"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI7.GetValue("APFWInsight", "libamchartsammapmapsjs"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -653,10 +653,10 @@ namespace HotFixWrapper
             objReader8.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI8 = new AccessINI((TextReader)objReader8);
 
-            asvList = configINI8.GetValue("APFWInsight", "libamchartsammapmapssvg"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI8.GetValue("APFWInsight", "libamchartsammapmapssvg"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -689,10 +689,10 @@ namespace HotFixWrapper
             objReader9.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI9 = new AccessINI((TextReader)objReader9);
 
-            asvList = configINI9.GetValue("APFWInsight", "libcssimages"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI9.GetValue("APFWInsight", "libcssimages"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try
@@ -725,10 +725,10 @@ namespace HotFixWrapper
             objReader10.BaseStream.Seek(0, SeekOrigin.Begin);
             AccessINI configINI10 = new AccessINI((TextReader)objReader10);
 
-            asvList = configINI10.GetValue("APFWInsight", "src"); //list of files returned from config INI
-            if (asvList.Length > 0)
+            sFileList = configINI10.GetValue("APFWInsight", "src"); //list of files returned from config INI
+            if (sFileList.Length > 0)
             {
-                Array list = asvList.Split(MyChar);
+                Array list = sFileList.Split(delimiters);
                 for (int i = 0; i < list.Length; i++)
                 {
                     try

@@ -45,7 +45,7 @@ namespace HotFixWrapper
             string sQLM2 = "";
             string sQLM3 = "";
             string sHomeShell = "HomeShell.aspx";
-            string sActiny = "Act9AB32.dll";
+            string sAct = "Act9AB32.dll";
             string sApfw = "Apfw9AB32.dll";
             string sSplash = "splash.jpg";
 
@@ -82,7 +82,7 @@ namespace HotFixWrapper
                     sQLM2 = "Qlm2FR.xml";
                     sQLM3 = "Qlm3FR.xml";
                     sHomeShell = "FRHomeShell.aspx";
-                    sActiny = "FR_Act9AB32.dll";
+                    sAct = "FR_Act9AB32.dll";
                     sApfw = "FR_Apfw9AB32.dll";
                     sSplash = "FR_splash.jpg";
                     sReportTemplatesZip = "CustomTables_LayoutEditor.fr.zip";
@@ -115,7 +115,7 @@ namespace HotFixWrapper
                     sQLM2 = "Qlm2FR.xml";
                     sQLM3 = "Qlm3FR.xml";
                     sHomeShell = "CFHomeShell.aspx";
-                    sActiny = "CF_Act9AB32.dll";
+                    sAct = "CF_Act9AB32.dll";
                     sApfw = "CF_Apfw9AB32.dll";
                     sSplash = "CF_splash.jpg";
                     sReportTemplatesZip = "CustomTables_LayoutEditor.fr.zip";
@@ -148,7 +148,7 @@ namespace HotFixWrapper
                     sQLM2 = "Qlm2DE.xml";
                     sQLM3 = "Qlm3DE.xml";
                     sHomeShell = "DEHomeShell.aspx";
-                    sActiny = "DE_Act9AB32.dll";
+                    sAct = "DE_Act9AB32.dll";
                     sApfw = "DE_Apfw9AB32.dll";
                     sSplash = "DE_splash.jpg";
                     sReportTemplatesZip = "CustomTables_LayoutEditor.de.zip";
@@ -180,7 +180,7 @@ namespace HotFixWrapper
                     sQLM2 = "Qlm2AU.xml";
                     sQLM3 = "Qlm3AU.xml";
                     sHomeShell = "AUHomeShell.aspx";
-                    sActiny = "AU_Act9AB32.dll";
+                    sAct = "AU_Act9AB32.dll";
                     sApfw = "AU_Apfw9AB32.dll";
                     break;
                 case ("CA"): //English Canada
@@ -210,7 +210,7 @@ namespace HotFixWrapper
                     sQLM2 = "Qlm2.xml";
                     sQLM3 = "Qlm3.xml";
                     sHomeShell = "CAHomeShell.aspx";
-                    sActiny = "AU_Act9AB32.dll";
+                    sAct = "AU_Act9AB32.dll";
                     sApfw = "AU_Apfw9AB32.dll";
                     break;
                 case ("EU"): //English Europe
@@ -240,7 +240,7 @@ namespace HotFixWrapper
                     sQLM2 = "Qlm2UK.xml";
                     sQLM3 = "Qlm3UK.xml";
                     sHomeShell = "EUHomeShell.aspx";
-                    sActiny = "EU_Act9AB32.dll";
+                    sAct = "EU_Act9AB32.dll";
                     sApfw = "EU_Apfw9AB32.dll";
                     break;
                 case ("UK"): //English United Kingdom
@@ -270,7 +270,7 @@ namespace HotFixWrapper
                     sQLM2 = "Qlm2UK.xml";
                     sQLM3 = "Qlm3UK.xml";
                     sHomeShell = "UKHomeShell.aspx";
-                    sActiny = "UK_Act9AB32.dll";
+                    sAct = "UK_Act9AB32.dll";
                     sApfw = "UK_Apfw9AB32.dll";
                     break;
                 case ("LA"): //English Latin America
@@ -300,7 +300,7 @@ namespace HotFixWrapper
                     sQLM2 = "Qlm2.xml";
                     sQLM3 = "Qlm3.xml";
                     sHomeShell = "LAHomeShell.aspx";
-                    sActiny = "LA_Act9AB32.dll";
+                    sAct = "LA_Act9AB32.dll";
                     sApfw = "LA_Apfw9AB32.dll";
                     break;
 
@@ -328,7 +328,7 @@ namespace HotFixWrapper
                     sWorkDir = sInstallPath + @"es\";
                     sWorkDirWebControls = sInstallPath + @"APFW\bin\es\";
                     sHomeShell = "ESHomeShell.aspx";
-                    sActiny = "EU_Act9AB32.dll";
+                    sAct = "EU_Act9AB32.dll";
                     sApfw = "EU_Apfw9AB32.dll";
                     break;
 
@@ -357,7 +357,7 @@ namespace HotFixWrapper
                     sWorkDir = sInstallPath + @"pt\";
                     sWorkDirWebControls = sInstallPath + @"APFW\bin\pt\";
                     sHomeShell = "PTHomeShell.aspx";
-                    sActiny = "PT_Act9AB32.dll";
+                    sAct = "PT_Act9AB32.dll";
                     sApfw = "PT_Apfw9AB32.dll";
                     break;
             }
@@ -965,16 +965,16 @@ namespace HotFixWrapper
                 }
             }
 
-            if (File.Exists(sActiny))
+            if (File.Exists(sAct))
             {
                 try
                 {
-                    File.Copy(sActiny, Environment.SystemDirectory + @"\Act9AB32.dll", true);
-                    swLog.WriteLine("[LocaleSpecific] Copied " + sActiny + " to: " + Environment.SystemDirectory + @"\Act9AB32.dll");
+                    File.Copy(sAct, Environment.SystemDirectory + @"\Act9AB32.dll", true);
+                    swLog.WriteLine("[LocaleSpecific] Copied " + sAct + " to: " + Environment.SystemDirectory + @"\Act9AB32.dll");
                 }
                 catch (Exception e)
                 {
-                    swLog.WriteLine(sActiny + " failed to copy locale specific files.\r\n" + e.Message);
+                    swLog.WriteLine(sAct + " failed to copy locale specific files.\r\n" + e.Message);
                     bFailed = true;
                 }
             }
