@@ -15,10 +15,10 @@ namespace HotFixWrapper
             // hostedPipeline folder
             swLog.WriteLine("Starting hostedPipeline...");
             string sFileName = string.Empty;
-            string sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\";
-            if (!Directory.Exists(sApplicationPath))
+            string sDestPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\";
+            if (!Directory.Exists(sDestPath))
             {
-                Directory.CreateDirectory(sApplicationPath);
+                Directory.CreateDirectory(sDestPath);
             }
             StreamReader srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -39,8 +39,8 @@ namespace HotFixWrapper
                             continue;
                         }
 
-                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
+                        File.Copy(@"APFWPipeline\" + sFileName, sDestPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sDestPath + sFileName);
                     }
                     catch (Exception ex)
                     {
@@ -54,10 +54,10 @@ namespace HotFixWrapper
             // css folder
             swLog.WriteLine("Starting css...");
             sFileName = string.Empty;
-            sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\css\";
-            if (!Directory.Exists(sApplicationPath))
+            sDestPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\css\";
+            if (!Directory.Exists(sDestPath))
             {
-                Directory.CreateDirectory(sApplicationPath);
+                Directory.CreateDirectory(sDestPath);
             }
             srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -78,9 +78,9 @@ namespace HotFixWrapper
                             continue;
                         }
 
-                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
+                        File.Copy(@"APFWPipeline\" + sFileName, sDestPath + sFileName, true);
 
-                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
+                        swLog.WriteLine("Copied " + sDestPath + sFileName);
                     }
                     catch (Exception ex)
                     {
@@ -92,10 +92,10 @@ namespace HotFixWrapper
             }  // images folder
             swLog.WriteLine("Starting images...");
             sFileName = string.Empty;
-            sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\images\";
-            if (!Directory.Exists(sApplicationPath))
+            sDestPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\images\";
+            if (!Directory.Exists(sDestPath))
             {
-                Directory.CreateDirectory(sApplicationPath);
+                Directory.CreateDirectory(sDestPath);
             }
             srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -113,8 +113,8 @@ namespace HotFixWrapper
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
+                        File.Copy(@"APFWPipeline\" + sFileName, sDestPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sDestPath + sFileName);
                     }
                     catch (Exception ex)
                     {
@@ -126,10 +126,10 @@ namespace HotFixWrapper
             }    // lib folder
             swLog.WriteLine("Starting lib...");
             sFileName = string.Empty;
-            sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\";
-            if (!Directory.Exists(sApplicationPath))
+            sDestPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\";
+            if (!Directory.Exists(sDestPath))
             {
-                Directory.CreateDirectory(sApplicationPath);
+                Directory.CreateDirectory(sDestPath);
             }
             srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -148,8 +148,8 @@ namespace HotFixWrapper
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
+                        File.Copy(@"APFWPipeline\" + sFileName, sDestPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sDestPath + sFileName);
                     }
                     catch (Exception ex)
                     {
@@ -161,10 +161,10 @@ namespace HotFixWrapper
             }    // libamchartsammap folder
             swLog.WriteLine("Starting libamchartsammap...");
             sFileName = string.Empty;
-            sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\ammap\";
-            if (!Directory.Exists(sApplicationPath))
+            sDestPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\ammap\";
+            if (!Directory.Exists(sDestPath))
             {
-                Directory.CreateDirectory(sApplicationPath);
+                Directory.CreateDirectory(sDestPath);
             }
             srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -182,8 +182,8 @@ namespace HotFixWrapper
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
+                        File.Copy(@"APFWPipeline\" + sFileName, sDestPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sDestPath + sFileName);
                     }
                     catch (Exception ex)
                     {
@@ -195,10 +195,10 @@ namespace HotFixWrapper
             }    // libamchartsammapmapsjs folder
             swLog.WriteLine("Starting libamchartsammapmapsjs...");
             sFileName = string.Empty;
-            sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\ammap\maps\js\";
-            if (!Directory.Exists(sApplicationPath))
+            sDestPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\ammap\maps\js\";
+            if (!Directory.Exists(sDestPath))
             {
-                Directory.CreateDirectory(sApplicationPath);
+                Directory.CreateDirectory(sDestPath);
             }
             srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -217,8 +217,8 @@ namespace HotFixWrapper
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
+                        File.Copy(@"APFWPipeline\" + sFileName, sDestPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sDestPath + sFileName);
                     }
                     catch (Exception ex)
                     {
@@ -229,10 +229,10 @@ namespace HotFixWrapper
             }    // libamchartsammapmapssvg folder
             swLog.WriteLine("Starting libamchartsammapmapssvg...");
             sFileName = string.Empty;
-            sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\ammap\maps\svg\";
-            if (!Directory.Exists(sApplicationPath))
+            sDestPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\amcharts\ammap\maps\svg\";
+            if (!Directory.Exists(sDestPath))
             {
-                Directory.CreateDirectory(sApplicationPath);
+                Directory.CreateDirectory(sDestPath);
             }
             srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -250,8 +250,8 @@ namespace HotFixWrapper
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
+                        File.Copy(@"APFWPipeline\" + sFileName, sDestPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sDestPath + sFileName);
                     }
                     catch (Exception ex)
                     {
@@ -263,10 +263,10 @@ namespace HotFixWrapper
             }    // libcssimages folder
             swLog.WriteLine("Starting libcssimages...");
             sFileName = string.Empty;
-            sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\css\images\";
-            if (!Directory.Exists(sApplicationPath))
+            sDestPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\lib\css\images\";
+            if (!Directory.Exists(sDestPath))
             {
-                Directory.CreateDirectory(sApplicationPath);
+                Directory.CreateDirectory(sDestPath);
             }
             srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -284,8 +284,8 @@ namespace HotFixWrapper
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
+                        File.Copy(@"APFWPipeline\" + sFileName, sDestPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sDestPath + sFileName);
                     }
                     catch (Exception ex)
                     {
@@ -296,10 +296,10 @@ namespace HotFixWrapper
             }    // src folder
             swLog.WriteLine("Starting src...");
             sFileName = string.Empty;
-            sApplicationPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\src\";
-            if (!Directory.Exists(sApplicationPath))
+            sDestPath = sInstallPath + @"APFW\Opportunities\hostedPipeline\src\";
+            if (!Directory.Exists(sDestPath))
             {
-                Directory.CreateDirectory(sApplicationPath);
+                Directory.CreateDirectory(sDestPath);
             }
             srReader = new System.IO.StreamReader(new System.IO.FileStream(ConfigFile, System.IO.FileMode.Open, System.IO.FileAccess.Read));
             srReader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
@@ -317,8 +317,8 @@ namespace HotFixWrapper
                         {
                             continue;
                         }
-                        File.Copy(@"APFWPipeline\" + sFileName, sApplicationPath + sFileName, true);
-                        swLog.WriteLine("Copied " + sApplicationPath + sFileName);
+                        File.Copy(@"APFWPipeline\" + sFileName, sDestPath + sFileName, true);
+                        swLog.WriteLine("Copied " + sDestPath + sFileName);
                     }
                     catch (Exception ex)
                     {

@@ -20,7 +20,7 @@ namespace HotFixWrapper
 
             swLog.WriteLine("Starting act.pipeline...");
             swLog.Flush();
-            string sCmd = string.Empty;
+            string sFileName = string.Empty;
 
             string sPathNoFile = @"C:\Program Files\ACT\act.pipeline\";
             if (!Directory.Exists(sPathNoFile))
@@ -47,17 +47,17 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
 
-                        System.IO.File.Copy(sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy(sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                         swLog.Flush();
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy actinsight files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy actinsight files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -67,7 +67,7 @@ namespace HotFixWrapper
 
             swLog.WriteLine("Starting css...");
             swLog.Flush();
-            sCmd = string.Empty;
+            sFileName = string.Empty;
 
             sPathNoFile = @"C:\Program Files\ACT\act.pipeline\css\";
             if (!Directory.Exists(sPathNoFile))
@@ -87,15 +87,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy(sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy(sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy css files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy css files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -105,7 +105,7 @@ namespace HotFixWrapper
 
             swLog.WriteLine("Starting images...");
             swLog.Flush();
-            sCmd = string.Empty;
+            sFileName = string.Empty;
 
             sPathNoFile = @"C:\Program Files\ACT\act.pipeline\images\";
             if (!Directory.Exists(sPathNoFile))
@@ -125,15 +125,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy(sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy(sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy images files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy images files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -143,7 +143,7 @@ namespace HotFixWrapper
 
             swLog.WriteLine("Starting lib...");
             swLog.Flush();
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = @"C:\Program Files\ACT\act.pipeline\lib\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -162,16 +162,16 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy(sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy(sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                         swLog.Flush();
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy lib files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy lib files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -181,7 +181,7 @@ namespace HotFixWrapper
 
             swLog.WriteLine("Starting libamchartsammap...");
             swLog.Flush();
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = @"C:\Program Files\ACT\act.pipeline\lib\amcharts\ammap\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -200,15 +200,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy(sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy(sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy libamchartsammap files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libamchartsammap files.\r\n" + ex.Message);
                         swLog.Flush();
                         bFailed = true;
                     }
@@ -219,7 +219,7 @@ namespace HotFixWrapper
 
             swLog.WriteLine("Starting libamchartsammapmapsjs...");
             swLog.Flush();
-            sCmd = string.Empty;
+            sFileName = string.Empty;
 
             sPathNoFile = @"C:\Program Files\ACT\act.pipeline\lib\amcharts\ammap\maps\js\";
             if (!Directory.Exists(sPathNoFile))
@@ -239,15 +239,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy(sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy(sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy libamchartsammapmapsjs files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libamchartsammapmapsjs files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -257,7 +257,7 @@ namespace HotFixWrapper
 
             swLog.WriteLine("Starting libamchartsammapmapssvg...");
             swLog.Flush();
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = @"C:\Program Files\ACT\act.pipeline\lib\amcharts\ammap\maps\svg\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -276,16 +276,16 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy(sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy(sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                         swLog.Flush();
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy libamchartsammapmapssvg files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libamchartsammapmapssvg files.\r\n" + ex.Message);
                         swLog.Flush();
                         bFailed = true;
                     }
@@ -296,7 +296,7 @@ namespace HotFixWrapper
 
             swLog.WriteLine("Starting libcssimages...");
             swLog.Flush();
-            sCmd = string.Empty;
+            sFileName = string.Empty;
 
             sPathNoFile = @"C:\Program Files\ACT\act.pipeline\lib\css\images\";
             if (!Directory.Exists(sPathNoFile))
@@ -316,16 +316,16 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy(sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy(sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                         swLog.Flush();
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy libcssimages files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libcssimages files.\r\n" + ex.Message);
                         swLog.Flush();
                         bFailed = true;
                     }
@@ -335,7 +335,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting src...");
-            sCmd = string.Empty;
+            sFileName = string.Empty;
 
             sPathNoFile = @"C:\Program Files\ACT\act.pipeline\src\";
             if (!Directory.Exists(sPathNoFile))
@@ -355,16 +355,16 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy(sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy(sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                         swLog.Flush();
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy src files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy src files.\r\n" + ex.Message);
                         swLog.Flush();
                         bFailed = true;
                     }
@@ -385,7 +385,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting hosted...");
-            string sCmd = string.Empty;
+            string sFileName = string.Empty;
             string sPathNoFile = sInstallPath + @"APFW\Analytics\hosted\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -408,16 +408,16 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
                         
-                        System.IO.File.Copy("APFWInsight\\" + sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " +sPathNoFile + sCmd);
+                        System.IO.File.Copy("APFWInsight\\" + sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " +sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd+" failed to copy hosted files.\r\n"+ex.Message);
+                        swLog.WriteLine(sFileName+" failed to copy hosted files.\r\n"+ex.Message);
                         bFailed = true;
                     }
                 }
@@ -426,7 +426,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting css...");
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = sInstallPath + @"APFW\Analytics\hosted\css\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -445,15 +445,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy("APFWInsight\\" + sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy("APFWInsight\\" + sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy css files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy css files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -462,7 +462,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting images...");
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = sInstallPath + @"APFW\Analytics\hosted\images\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -481,15 +481,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy("APFWInsight\\" + sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy("APFWInsight\\" + sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy images files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy images files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -498,7 +498,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting lib...");
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = sInstallPath + @"APFW\Analytics\hosted\lib\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -517,15 +517,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy("APFWInsight\\" + sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy("APFWInsight\\" + sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy lib files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy lib files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -534,7 +534,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting libamcharts...");
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = sInstallPath + @"APFW\Analytics\hosted\lib\amcharts\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -553,15 +553,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy("APFWInsight\\" + sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy("APFWInsight\\" + sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy libamcharts files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libamcharts files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -570,7 +570,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting libamchartsammap...");
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = sInstallPath + @"APFW\Analytics\hosted\lib\amcharts\ammap\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -589,15 +589,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy("APFWInsight\\" + sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy("APFWInsight\\" + sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy libamchartsammap files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libamchartsammap files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -606,7 +606,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting libamchartsammapmapsjs...");
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = sInstallPath + @"APFW\Analytics\hosted\lib\amcharts\ammap\maps\js\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -625,15 +625,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy("APFWInsight\\" + sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy("APFWInsight\\" + sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy libamchartsammapmapsjs files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libamchartsammapmapsjs files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -642,7 +642,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting libamchartsammapmapssvg...");
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = sInstallPath + @"APFW\Analytics\hosted\lib\amcharts\ammap\maps\svg\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -661,15 +661,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy("APFWInsight\\" + sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy("APFWInsight\\" + sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy libamchartsammapmapssvg files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libamchartsammapmapssvg files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -678,7 +678,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting libcssimages...");
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = sInstallPath + @"APFW\Analytics\hosted\lib\css\images\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -697,15 +697,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy("APFWInsight\\" + sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy("APFWInsight\\" + sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy libcssimages files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy libcssimages files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }
@@ -714,7 +714,7 @@ namespace HotFixWrapper
 
 
             swLog.WriteLine("Starting src...");
-            sCmd = string.Empty;
+            sFileName = string.Empty;
             sPathNoFile = sInstallPath + @"APFW\Analytics\hosted\src\";
             if (!Directory.Exists(sPathNoFile))
             {
@@ -733,15 +733,15 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sCmd = list.GetValue(i).ToString();
-                        if (sCmd == "")
+                        sFileName = list.GetValue(i).ToString();
+                        if (sFileName == "")
                             continue;
-                        System.IO.File.Copy("APFWInsight\\" + sCmd, sPathNoFile + sCmd, true);
-                        swLog.WriteLine("Copied " + sPathNoFile + sCmd);
+                        System.IO.File.Copy("APFWInsight\\" + sFileName, sPathNoFile + sFileName, true);
+                        swLog.WriteLine("Copied " + sPathNoFile + sFileName);
                     }
                     catch (Exception ex)
                     {
-                        swLog.WriteLine(sCmd + " failed to copy src files.\r\n" + ex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy src files.\r\n" + ex.Message);
                         bFailed = true;
                     }
                 }

@@ -19,7 +19,7 @@ namespace HotFixWrapper
 
             string sProductExecutable = "Act!.exe.config";
             string sAssembly;
-            string sMarkedAssembly = "WebUS.config";
+            string sWebConfig = "WebUS.config";
             sAssembly = "Act.Data.Creation.dll";
             string sDashboard = "Act.Dashboard.DataChart.xml";
             string sPreferences = "Preferences.xml";
@@ -29,7 +29,7 @@ namespace HotFixWrapper
             string sPipelineFile = "";
             string sFormsDotNetBarManager = "";
             string sWordProcessorResources = "";
-            string sDesigner = "";
+            string sDatastoreResources = "";
             string sDashboardCoreResources = "";
             string sOfficeCoreResources = "";
             string sChartWizardResources = "";
@@ -49,7 +49,7 @@ namespace HotFixWrapper
             string sApfw = "Apfw9AB32.dll";
             string sSplash = "splash.jpg";
 
-            string sReportTemplatesZip = @"CustomTables_LayoutEditor.zip";
+            string sLayoutEditorZip = @"CustomTables_LayoutEditor.zip";
 
             switch (sInstallLocale)
             {
@@ -60,12 +60,12 @@ namespace HotFixWrapper
                     sDashboard = "Act.Dashboard.DataChartFR.xml";
                     sPreferences = "PreferencesFR.xml";
                     sNavBar = "FRNavBar.xml";
-                    sMarkedAssembly = "WebFR.config";
+                    sWebConfig = "WebFR.config";
                     sReportTemplates = "FRAct.Report.Template.Zip";
                     sInsightFile = "FRinsight_app.js";
                     sPipelineFile = "FRpipeline_app.js";
                     sFormsDotNetBarManager = "FRDesignerForm.dotNetBarManager.xml";
-                    sDesigner = "FRAct.Datastore.Resources.dll";
+                    sDatastoreResources = "FRAct.Datastore.Resources.dll";
                     sWordProcessorResources = "FRTables4Act.Lang.resources.dll";
 
                     sDashboardCoreResources = "FRDevExpress.Dashboard.v18.1.Core.resources.dll";
@@ -85,7 +85,7 @@ namespace HotFixWrapper
                     sAct = "FR_Act9AB32.dll";
                     sApfw = "FR_Apfw9AB32.dll";
                     sSplash = "FR_splash.jpg";
-                    sReportTemplatesZip = "CustomTables_LayoutEditor.fr.zip";
+                    sLayoutEditorZip = "CustomTables_LayoutEditor.fr.zip";
                     break;
                 case ("CF"):  //Canadian French
                     sLanguageSubdir = "fr-CA";
@@ -94,12 +94,12 @@ namespace HotFixWrapper
                     sDashboard = "Act.Dashboard.DataChartCF.xml";
                     sPreferences = "PreferencesCF.xml";
                     sNavBar = "CFNavBar.xml";
-                    sMarkedAssembly = "WebCF.config";
+                    sWebConfig = "WebCF.config";
                     sReportTemplates = "CFAct.Report.Template.Zip";
                     sInsightFile = "CFinsight_app.js";
                     sPipelineFile = "CFpipeline_app.js";
                     sFormsDotNetBarManager = "CFDesignerForm.dotNetBarManager.xml";
-                    sDesigner = "CFAct.Datastore.Resources.dll";
+                    sDatastoreResources = "CFAct.Datastore.Resources.dll";
                     sWordProcessorResources = "FRTables4Act.Lang.resources.dll";
                     sDashboardCoreResources = "FRDevExpress.Dashboard.v18.1.Core.resources.dll";
                     sOfficeCoreResources = "FRDevExpress.Office.v18.1.Core.resources.dll";
@@ -118,7 +118,7 @@ namespace HotFixWrapper
                     sAct = "CF_Act9AB32.dll";
                     sApfw = "CF_Apfw9AB32.dll";
                     sSplash = "CF_splash.jpg";
-                    sReportTemplatesZip = "CustomTables_LayoutEditor.fr.zip";
+                    sLayoutEditorZip = "CustomTables_LayoutEditor.fr.zip";
                     break;
                 case ("DE"): //German
                     sLanguageSubdir = "de-DE";
@@ -127,12 +127,12 @@ namespace HotFixWrapper
                     sDashboard = "Act.Dashboard.DataChartDE.xml";
                     sPreferences = "PreferencesDE.xml";
                     sNavBar = "DENavBar.xml";
-                    sMarkedAssembly = "WebDE.config";
+                    sWebConfig = "WebDE.config";
                     sReportTemplates = "DEAct.Report.Template.Zip";
                     sInsightFile = "DEinsight_app.js";
                     sPipelineFile = "DEpipeline_app.js";
                     sFormsDotNetBarManager = "DEDesignerForm.dotNetBarManager.xml";
-                    sDesigner = "DEAct.Datastore.Resources.dll";
+                    sDatastoreResources = "DEAct.Datastore.Resources.dll";
                     sWordProcessorResources = "DETables4Act.Lang.resources.dll";
                     sDashboardCoreResources = "DEDevExpress.Dashboard.v18.1.Core.resources.dll";
                     sOfficeCoreResources = "DEDevExpress.Office.v18.1.Core.resources.dll";
@@ -151,7 +151,7 @@ namespace HotFixWrapper
                     sAct = "DE_Act9AB32.dll";
                     sApfw = "DE_Apfw9AB32.dll";
                     sSplash = "DE_splash.jpg";
-                    sReportTemplatesZip = "CustomTables_LayoutEditor.de.zip";
+                    sLayoutEditorZip = "CustomTables_LayoutEditor.de.zip";
                     break;
                 case ("AU"): //English Australia
                     sLanguageSubdir = "en-au";
@@ -159,12 +159,12 @@ namespace HotFixWrapper
                     sAssembly = "Act.Data.CreationAU.dll";
                     sDashboard = "Act.Dashboard.DataChartAU.xml";
                     sPreferences = "PreferencesAU.xml";
-                    sMarkedAssembly = "WebAU.config";
+                    sWebConfig = "WebAU.config";
                     sReportTemplates = "AUAct.Report.Template.Zip";
                     sInsightFile = "AUinsight_app.js";
                     sPipelineFile = "AUpipeline_app.js";
                     sFormsDotNetBarManager = "AUDesignerForm.dotNetBarManager.xml";
-                    sDesigner = "AUAct.Datastore.Resources.dll";
+                    sDatastoreResources = "AUAct.Datastore.Resources.dll";
                     sWordProcessorResources = "AUTables4Act.Lang.resources.dll";
                     sDashboardCoreResources = "AUDevExpress.Dashboard.v18.1.Core.resources.dll";
                     sOfficeCoreResources = "AUDevExpress.Office.v18.1.Core.resources.dll";
@@ -189,12 +189,12 @@ namespace HotFixWrapper
                     sAssembly = "Act.Data.CreationCA.dll";
                     sDashboard = "Act.Dashboard.DataChartCA.xml";
                     sPreferences = "PreferencesCA.xml";
-                    sMarkedAssembly = "WebCA.config";
+                    sWebConfig = "WebCA.config";
                     sReportTemplates = "CAAct.Report.Template.Zip";
                     sInsightFile = "CAinsight_app.js";
                     sPipelineFile = "CApipeline_app.js";
                     sFormsDotNetBarManager = "CADesignerForm.dotNetBarManager.xml";
-                    sDesigner = "CAAct.Datastore.Resources.dll";
+                    sDatastoreResources = "CAAct.Datastore.Resources.dll";
                     sWordProcessorResources = "CATables4Act.Lang.resources.dll";
                     sDashboardCoreResources = "CADevExpress.Dashboard.v18.1.Core.resources.dll";
                     sOfficeCoreResources = "CADevExpress.Office.v18.1.Core.resources.dll";
@@ -219,12 +219,12 @@ namespace HotFixWrapper
                     sAssembly = "Act.Data.CreationEU.dll";
                     sDashboard = "Act.Dashboard.DataChartEU.xml";
                     sPreferences = "PreferencesEU.xml";
-                    sMarkedAssembly = "WebEU.config";
+                    sWebConfig = "WebEU.config";
                     sReportTemplates = "EUAct.Report.Template.Zip";
                     sInsightFile = "EUinsight_app.js";
                     sPipelineFile = "EUpipeline_app.js";
                     sFormsDotNetBarManager = "EUDesignerForm.dotNetBarManager.xml";
-                    sDesigner = "EUAct.Datastore.Resources.dll";
+                    sDatastoreResources = "EUAct.Datastore.Resources.dll";
                     sWordProcessorResources = "EUTables4Act.Lang.resources.dll";
                     sDashboardCoreResources = "EUDevExpress.Dashboard.v18.1.Core.resources.dll";
                     sOfficeCoreResources = "EUDevExpress.Office.v18.1.Core.resources.dll";
@@ -249,12 +249,12 @@ namespace HotFixWrapper
                     sAssembly = "Act.Data.CreationUK.dll";
                     sDashboard = "Act.Dashboard.DataChartUK.xml";
                     sPreferences = "PreferencesUK.xml";
-                    sMarkedAssembly = "WebUK.config";
+                    sWebConfig = "WebUK.config";
                     sReportTemplates = "UKAct.Report.Template.Zip";
                     sInsightFile = "UKinsight_app.js";
                     sPipelineFile = "UKpipeline_app.js";
                     sFormsDotNetBarManager = "UKDesignerForm.dotNetBarManager.xml";
-                    sDesigner = "UKAct.Datastore.Resources.dll";
+                    sDatastoreResources = "UKAct.Datastore.Resources.dll";
                     sWordProcessorResources = "UKTables4Act.Lang.resources.dll";
                     sDashboardCoreResources = "UKDevExpress.Dashboard.v18.1.Core.resources.dll";
                     sOfficeCoreResources = "UKDevExpress.Office.v18.1.Core.resources.dll";
@@ -279,12 +279,12 @@ namespace HotFixWrapper
                     sAssembly = "Act.Data.CreationLA.dll";
                     sDashboard = "Act.Dashboard.DataChartLA.xml";
                     sPreferences = "PreferencesLA.xml";
-                    sMarkedAssembly = "WebLA.config";
+                    sWebConfig = "WebLA.config";
                     sReportTemplates = "LAAct.Report.Template.Zip";
                     sInsightFile = "LAinsight_app.js";
                     sPipelineFile = "LApipeline_app.js";
                     sFormsDotNetBarManager = "LADesignerForm.dotNetBarManager.xml";
-                    sDesigner = "LAAct.Datastore.Resources.dll";
+                    sDatastoreResources = "LAAct.Datastore.Resources.dll";
                     sWordProcessorResources = "LATables4Act.Lang.resources.dll";
                     sDashboardCoreResources = "LADevExpress.Dashboard.v18.1.Core.resources.dll";
                     sOfficeCoreResources = "LADevExpress.Office.v18.1.Core.resources.dll";
@@ -310,12 +310,12 @@ namespace HotFixWrapper
                     sAssembly = "Act.Data.CreationES.dll";
                     sDashboard = "Act.Dashboard.DataChartES.xml";
                     sPreferences = "PreferencesES.xml";
-                    sMarkedAssembly = "WebES.config";
+                    sWebConfig = "WebES.config";
                     sReportTemplates = "ESAct.Report.Template.Zip";
                     sInsightFile = "ESinsight_app.js";
                     sPipelineFile = "ESpipeline_app.js";
                     sFormsDotNetBarManager = "ESDesignerForm.dotNetBarManager.xml";
-                    sDesigner = "ESAct.Datastore.Resources.dll";
+                    sDatastoreResources = "ESAct.Datastore.Resources.dll";
                     sWordProcessorResources = "ESTables4Act.Lang.resources.dll";
                     sDashboardCoreResources = "ESDevExpress.Dashboard.v18.1.Core.resources.dll";
                     sOfficeCoreResources = "ESDevExpress.Office.v18.1.Core.resources.dll";
@@ -339,12 +339,12 @@ namespace HotFixWrapper
                     sAssembly = "Act.Data.CreationPT.dll";
                     sDashboard = "Act.Dashboard.DataChartPT.xml";
                     sPreferences = "PreferencesPT.xml";
-                    sMarkedAssembly = "WebPT.config";
+                    sWebConfig = "WebPT.config";
                     sReportTemplates = "PTAct.Report.Template.Zip";
                     sInsightFile = "PTinsight_app.js";
                     sPipelineFile = "PTpipeline_app.js";
                     sFormsDotNetBarManager = "PTDesignerForm.dotNetBarManager.xml";
-                    sDesigner = "PTAct.Datastore.Resources.dll";
+                    sDatastoreResources = "PTAct.Datastore.Resources.dll";
                     sWordProcessorResources = "PTTables4Act.Lang.resources.dll";
                     sDashboardCoreResources = "PTDevExpress.Dashboard.v18.1.Core.resources.dll";
                     sOfficeCoreResources = "PTDevExpress.Office.v18.1.Core.resources.dll";
@@ -472,12 +472,12 @@ namespace HotFixWrapper
                 }
             }
 
-            if (File.Exists(sMarkedAssembly) && sInstalledProduct.ToLower().Contains("web"))
+            if (File.Exists(sWebConfig) && sInstalledProduct.ToLower().Contains("web"))
             {
                 try
                 {
-                    File.Copy(sMarkedAssembly, sInstallPath + @"APFW\web.config", true);
-                    swLog.WriteLine("[LocaleSpecific] Copied " + sMarkedAssembly + " to: " + sInstallPath + @"APFW\web.config");
+                    File.Copy(sWebConfig, sInstallPath + @"APFW\web.config", true);
+                    swLog.WriteLine("[LocaleSpecific] Copied " + sWebConfig + " to: " + sInstallPath + @"APFW\web.config");
                 }
                 catch (Exception e)
                 {
@@ -486,16 +486,16 @@ namespace HotFixWrapper
                 }
             }
 
-            if (File.Exists(sReportTemplatesZip) && sInstalledProduct.ToLower().Contains("web"))
+            if (File.Exists(sLayoutEditorZip) && sInstalledProduct.ToLower().Contains("web"))
             {
                 try
                 {
-                    File.Copy(sReportTemplatesZip, sInstallPath + @"APFW\T4AControls\Files\CustomTables_LayoutEditor.zip", true);
-                    swLog.WriteLine("[LocaleSpecific] Copied " + sReportTemplatesZip + " to: " + sInstallPath + @"APFW\T4AControls\Files\CustomTables_LayoutEditor.zip");
+                    File.Copy(sLayoutEditorZip, sInstallPath + @"APFW\T4AControls\Files\CustomTables_LayoutEditor.zip", true);
+                    swLog.WriteLine("[LocaleSpecific] Copied " + sLayoutEditorZip + " to: " + sInstallPath + @"APFW\T4AControls\Files\CustomTables_LayoutEditor.zip");
                 }
                 catch (Exception e)
                 {
-                    swLog.WriteLine(sReportTemplatesZip + " failed to copy locale specific files.\r\n" + e.Message);
+                    swLog.WriteLine(sLayoutEditorZip + " failed to copy locale specific files.\r\n" + e.Message);
                     bFailed = true;
                 }
             }
@@ -514,12 +514,12 @@ namespace HotFixWrapper
                 }
             }
 
-            if (File.Exists(sDesigner))
+            if (File.Exists(sDatastoreResources))
             {
                 try
                 {
-                    File.Copy(sDesigner, sInstallPath + "Act.Datastore.Resources.dll", true);
-                    swLog.WriteLine("[LocaleSpecific] Copied " + sDesigner + " to: " + sInstallPath + @"Act.Datastore.Resources.dll");
+                    File.Copy(sDatastoreResources, sInstallPath + "Act.Datastore.Resources.dll", true);
+                    swLog.WriteLine("[LocaleSpecific] Copied " + sDatastoreResources + " to: " + sInstallPath + @"Act.Datastore.Resources.dll");
                 }
                 catch (Exception e)
                 {

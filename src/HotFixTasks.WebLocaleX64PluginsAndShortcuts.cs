@@ -18,7 +18,7 @@ namespace HotFixWrapper
             swLog.WriteLine("Starting CopyLocaleSpecificFilesWeb...");
             swLog.Flush();
 
-            string sLocation = "";
+            string sFileName = "";
             string sSourcePath, sLocaleLC;
             string sDestinationPath = "";
 
@@ -135,53 +135,53 @@ namespace HotFixWrapper
                     {
                         try
                         {
-                            sLocation = sfiles.GetValue(i).ToString();
-                            if (File.Exists(sSourcePath + "\\" + sLocation))
+                            sFileName = sfiles.GetValue(i).ToString();
+                            if (File.Exists(sSourcePath + "\\" + sFileName))
                             {
-                                File.Copy(sSourcePath + "\\" + sLocation, sDestinationPath + "\\" + sLocation, true);
-                                swLog.WriteLine("Copied " + sSourcePath + "\\" + sLocation + " to " + sDestinationPath + "\\" + sLocation);
+                                File.Copy(sSourcePath + "\\" + sFileName, sDestinationPath + "\\" + sFileName, true);
+                                swLog.WriteLine("Copied " + sSourcePath + "\\" + sFileName + " to " + sDestinationPath + "\\" + sFileName);
                                 swLog.Flush();
                             }
                         }
                         catch (UnauthorizedAccessException uex)
                         {
-                            swLog.WriteLine(sLocation + "UnauthorizedAccessException.\r\n" + uex.Message);
+                            swLog.WriteLine(sFileName + "UnauthorizedAccessException.\r\n" + uex.Message);
                             swLog.Flush();
                             bFailed = true;
                         }
                         catch (ArgumentNullException anex)
                         {
-                            swLog.WriteLine(sLocation + "ArgumentNullException.\r\n" + anex.Message);
+                            swLog.WriteLine(sFileName + "ArgumentNullException.\r\n" + anex.Message);
                             swLog.Flush();
                             bFailed = true;
                         }
                         catch (PathTooLongException ptex)
                         {
-                            swLog.WriteLine(sLocation + "PathTooLongException.\r\n" + ptex.Message);
+                            swLog.WriteLine(sFileName + "PathTooLongException.\r\n" + ptex.Message);
                             swLog.Flush();
                             bFailed = true;
                         }
                         catch (DirectoryNotFoundException dex)
                         {
-                            swLog.WriteLine(sLocation + "DirectoryNotFoundException.\r\n" + dex.Message);
+                            swLog.WriteLine(sFileName + "DirectoryNotFoundException.\r\n" + dex.Message);
                             swLog.Flush();
                             bFailed = true;
                         }
                         catch (FileNotFoundException notFex)
                         {
-                            swLog.WriteLine(sLocation + "FileNotFoundException.\r\n" + notFex.Message);
+                            swLog.WriteLine(sFileName + "FileNotFoundException.\r\n" + notFex.Message);
                             swLog.Flush();
                             bFailed = true;
                         }
                         catch (IOException iex)
                         {
-                            swLog.WriteLine(sLocation + "IOException.\r\n" + iex.Message);
+                            swLog.WriteLine(sFileName + "IOException.\r\n" + iex.Message);
                             swLog.Flush();
                             bFailed = true;
                         }
                         catch (Exception rex)
                         {
-                            swLog.WriteLine(sLocation + "Exception.\r\n" + rex.Message);
+                            swLog.WriteLine(sFileName + "Exception.\r\n" + rex.Message);
                             swLog.Flush();
                             bFailed = true;
                         }
@@ -201,7 +201,7 @@ namespace HotFixWrapper
                 }
                 catch (Exception lsex)
                 {
-                    swLog.WriteLine(sLocation + " failed to copy locale specific files.\r\n" + lsex.Message);
+                    swLog.WriteLine(sFileName + " failed to copy locale specific files.\r\n" + lsex.Message);
                     bFailed = true;
                 }
             }
@@ -215,7 +215,7 @@ namespace HotFixWrapper
                 }
                 catch (Exception lsex)
                 {
-                    swLog.WriteLine(sLocation + " failed to copy locale specific files.\r\n" + lsex.Message);
+                    swLog.WriteLine(sFileName + " failed to copy locale specific files.\r\n" + lsex.Message);
                     bFailed = true;
                 }
             }
@@ -519,7 +519,7 @@ namespace HotFixWrapper
             swLog.WriteLine("Starting Copyx64LocaleSpecificFiles...");
             swLog.Flush();
 
-            string sLocation = "";
+            string sFileName = "";
             string sSourcePath, sLocaleLC;
             string sDestinationPath = "";
             string sx64ACT9AB32DLL = "64_Act9AB32.dll";
@@ -576,7 +576,7 @@ namespace HotFixWrapper
             swLog.Flush();
             if (sBitness.Equals("x64"))
             {
-                sLocation = string.Empty;
+                sFileName = string.Empty;
 
                 FileStream file = new FileStream(ConfigFile, FileMode.Open, FileAccess.Read);
                 StreamReader objStreamReader = new StreamReader(file);
@@ -599,53 +599,53 @@ namespace HotFixWrapper
 
                                 try
                                 {
-                                    sLocation = sfiles.GetValue(i).ToString();
-                                    if (File.Exists(sSourcePath + "\\" + sLocation))
+                                    sFileName = sfiles.GetValue(i).ToString();
+                                    if (File.Exists(sSourcePath + "\\" + sFileName))
                                     {
-                                        File.Copy(sSourcePath + "\\" + sLocation, sDestinationPath + "\\" + sLocation, true);
-                                        swLog.WriteLine("LocaleSpecific - Copied " + sSourcePath + "\\" + sLocation + " to " + sDestinationPath + "\\" + sLocation);
+                                        File.Copy(sSourcePath + "\\" + sFileName, sDestinationPath + "\\" + sFileName, true);
+                                        swLog.WriteLine("LocaleSpecific - Copied " + sSourcePath + "\\" + sFileName + " to " + sDestinationPath + "\\" + sFileName);
                                         swLog.Flush();
                                     }
                                 }
                                 catch (UnauthorizedAccessException uex)
                                 {
-                                    swLog.WriteLine(sLocation + "UnauthorizedAccessException.\r\n" + uex.Message);
+                                    swLog.WriteLine(sFileName + "UnauthorizedAccessException.\r\n" + uex.Message);
                                     swLog.Flush();
                                     bFailed = true;
                                 }
                                 catch (ArgumentNullException anex)
                                 {
-                                    swLog.WriteLine(sLocation + "ArgumentNullException.\r\n" + anex.Message);
+                                    swLog.WriteLine(sFileName + "ArgumentNullException.\r\n" + anex.Message);
                                     swLog.Flush();
                                     bFailed = true;
                                 }
                                 catch (PathTooLongException ptex)
                                 {
-                                    swLog.WriteLine(sLocation + "PathTooLongException.\r\n" + ptex.Message);
+                                    swLog.WriteLine(sFileName + "PathTooLongException.\r\n" + ptex.Message);
                                     swLog.Flush();
                                     bFailed = true;
                                 }
                                 catch (DirectoryNotFoundException dex)
                                 {
-                                    swLog.WriteLine(sLocation + "DirectoryNotFoundException.\r\n" + dex.Message);
+                                    swLog.WriteLine(sFileName + "DirectoryNotFoundException.\r\n" + dex.Message);
                                     swLog.Flush();
                                     bFailed = true;
                                 }
                                 catch (FileNotFoundException notFex)
                                 {
-                                    swLog.WriteLine(sLocation + "FileNotFoundException.\r\n" + notFex.Message);
+                                    swLog.WriteLine(sFileName + "FileNotFoundException.\r\n" + notFex.Message);
                                     swLog.Flush();
                                     bFailed = true;
                                 }
                                 catch (IOException iex)
                                 {
-                                    swLog.WriteLine(sLocation + "IOException.\r\n" + iex.Message);
+                                    swLog.WriteLine(sFileName + "IOException.\r\n" + iex.Message);
                                     swLog.Flush();
                                     bFailed = true;
                                 }
                                 catch (Exception rex)
                                 {
-                                    swLog.WriteLine(sLocation + "Exception.\r\n" + rex.Message);
+                                    swLog.WriteLine(sFileName + "Exception.\r\n" + rex.Message);
                                     swLog.Flush();
                                     bFailed = true;
                                 }
@@ -654,7 +654,7 @@ namespace HotFixWrapper
                         }
                         catch (Exception x64ex)
                         {
-                            swLog.WriteLine(sLocation + " failed to copy to install directory.\r\n" + x64ex.Message);
+                            swLog.WriteLine(sFileName + " failed to copy to install directory.\r\n" + x64ex.Message);
                             swLog.Flush();
                             bFailed = true;
                         }
@@ -696,7 +696,7 @@ namespace HotFixWrapper
                     }
                     catch (Exception lsex)
                     {
-                        swLog.WriteLine(sLocation + " failed to copy locale specific files.\r\n" + lsex.Message);
+                        swLog.WriteLine(sFileName + " failed to copy locale specific files.\r\n" + lsex.Message);
                         bFailed = true;
                     }
                 }
@@ -771,7 +771,7 @@ namespace HotFixWrapper
             swLog.WriteLine("Starting CopyPluginFiles");
             swLog.Flush();
             
-            string sLocation = "";
+            string sFileName = "";
             string sSourcePath;
             string sDestinationPath = "";
 
@@ -797,60 +797,60 @@ namespace HotFixWrapper
                 {
                     try
                     {
-                        sLocation = sfiles.GetValue(i).ToString();
-                        if (File.Exists(sSourcePath + "\\" + sLocation))
+                        sFileName = sfiles.GetValue(i).ToString();
+                        if (File.Exists(sSourcePath + "\\" + sFileName))
                         {
-                            string rename = Path.Combine(sDestinationPath, sLocation);
-                            string newName = Path.Combine(sDestinationPath, sLocation + ".old");
+                            string rename = Path.Combine(sDestinationPath, sFileName);
+                            string newName = Path.Combine(sDestinationPath, sFileName + ".old");
                             if (File.Exists(rename) && !File.Exists(newName))
                             {
                                 File.Move(rename, newName);
                             }
 							
-							if(!sLocation.ToLower().Contains("apfwplugin.dll") || sInstalledProduct.ToLower().Contains("web"))
+							if(!sFileName.ToLower().Contains("apfwplugin.dll") || sInstalledProduct.ToLower().Contains("web"))
 							{
-								File.Copy(sSourcePath + "\\" + sLocation, sDestinationPath + "\\" + sLocation, true);
+								File.Copy(sSourcePath + "\\" + sFileName, sDestinationPath + "\\" + sFileName, true);
 							}else
 							{
-								swLog.WriteLine("Incompatible plugin-product pair: "+sLocation+", "+sInstalledProduct);
+								swLog.WriteLine("Incompatible plugin-product pair: "+sFileName+", "+sInstalledProduct);
 								swLog.Flush();
 							}
                         }
-                        swLog.WriteLine("Copied " + sDestinationPath + "\\" + sLocation);
+                        swLog.WriteLine("Copied " + sDestinationPath + "\\" + sFileName);
                     }
                     catch (UnauthorizedAccessException uex)
                     {
-                        swLog.WriteLine(sLocation + "UnauthorizedAccessException.\r\n" + uex.Message);
+                        swLog.WriteLine(sFileName + "UnauthorizedAccessException.\r\n" + uex.Message);
                         bFailed = true;
                     }
                     catch (ArgumentNullException anex)
                     {
-                        swLog.WriteLine(sLocation + "ArgumentNullException.\r\n" + anex.Message);
+                        swLog.WriteLine(sFileName + "ArgumentNullException.\r\n" + anex.Message);
                         bFailed = true;
                     }
                     catch (PathTooLongException ptex)
                     {
-                        swLog.WriteLine(sLocation + "PathTooLongException.\r\n" + ptex.Message);
+                        swLog.WriteLine(sFileName + "PathTooLongException.\r\n" + ptex.Message);
                         bFailed = true;
                     }
                     catch (DirectoryNotFoundException dex)
                     {
-                        swLog.WriteLine(sLocation + "DirectoryNotFoundException.\r\n" + dex.Message);
+                        swLog.WriteLine(sFileName + "DirectoryNotFoundException.\r\n" + dex.Message);
                         bFailed = true;
                     }
                     catch (FileNotFoundException notFex)
                     {
-                        swLog.WriteLine(sLocation + "FileNotFoundException.\r\n" + notFex.Message);
+                        swLog.WriteLine(sFileName + "FileNotFoundException.\r\n" + notFex.Message);
                         bFailed = true;
                     }
                     catch (IOException iex)
                     {
-                        swLog.WriteLine(sLocation + "IOException.\r\n" + iex.Message);
+                        swLog.WriteLine(sFileName + "IOException.\r\n" + iex.Message);
                         bFailed = true;
                     }
                     catch (Exception rex)
                     {
-                        swLog.WriteLine(sLocation + "Exception.\r\n" + rex.Message);
+                        swLog.WriteLine(sFileName + "Exception.\r\n" + rex.Message);
                         bFailed = true;
                     }
                 }
