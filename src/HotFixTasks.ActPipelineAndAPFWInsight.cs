@@ -34,7 +34,7 @@ namespace HotFixWrapper
 
             StreamReader objReader = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI = new AccessINI((TextReader)objReader);
+            AccessINI configINI = new AccessINI(objReader);
 
             String sFileList; //list of files returned from config INI
             sFileList = configINI.GetValue("ActPipeline", "actpipeline");
@@ -77,7 +77,7 @@ namespace HotFixWrapper
 
             StreamReader objReader2 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader2.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI2 = new AccessINI((TextReader)objReader2);
+            AccessINI configINI2 = new AccessINI(objReader2);
 
             sFileList = configINI2.GetValue("ActPipeline", "css"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -115,7 +115,7 @@ namespace HotFixWrapper
 
             StreamReader objReader3 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader3.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI3 = new AccessINI((TextReader)objReader3);
+            AccessINI configINI3 = new AccessINI(objReader3);
 
             sFileList = configINI3.GetValue("ActPipeline", "images"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -152,7 +152,7 @@ namespace HotFixWrapper
 
             StreamReader objReader4 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader4.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI4 = new AccessINI((TextReader)objReader4);
+            AccessINI configINI4 = new AccessINI(objReader4);
 
             sFileList = configINI4.GetValue("ActPipeline", "lib"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -190,7 +190,7 @@ namespace HotFixWrapper
 
             StreamReader objReader5 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader5.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI5 = new AccessINI((TextReader)objReader5);
+            AccessINI configINI5 = new AccessINI(objReader5);
 
             sFileList = configINI5.GetValue("ActPipeline", "libamchartsammap"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -229,7 +229,7 @@ namespace HotFixWrapper
 
             StreamReader objReader6 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader6.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI6 = new AccessINI((TextReader)objReader6);
+            AccessINI configINI6 = new AccessINI(objReader6);
 
             sFileList = configINI6.GetValue("ActPipeline", "libamchartsammapmapsjs"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -266,7 +266,7 @@ namespace HotFixWrapper
 
             StreamReader objReader7 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader7.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI7 = new AccessINI((TextReader)objReader7);
+            AccessINI configINI7 = new AccessINI(objReader7);
 
             sFileList = configINI7.GetValue("ActPipeline", "libamchartsammapmapssvg"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -306,7 +306,7 @@ namespace HotFixWrapper
 
             StreamReader objReader8 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader8.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI8 = new AccessINI((TextReader)objReader8);
+            AccessINI configINI8 = new AccessINI(objReader8);
 
             sFileList = configINI8.GetValue("ActPipeline", "libcssimages"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -345,7 +345,7 @@ namespace HotFixWrapper
 
             StreamReader objReader9 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader9.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI9 = new AccessINI((TextReader)objReader9);
+            AccessINI configINI9 = new AccessINI(objReader9);
 
             sFileList = configINI9.GetValue("ActPipeline", "src"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -395,7 +395,7 @@ namespace HotFixWrapper
 
             StreamReader objReader = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI = new AccessINI((TextReader)objReader);
+            AccessINI configINI = new AccessINI(objReader);
 
             String sFileList; //list of files returned from config INI
             sFileList = configINI.GetValue("APFWInsight", "hosted");
@@ -435,7 +435,7 @@ namespace HotFixWrapper
 
             StreamReader objReader2 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader2.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI2 = new AccessINI((TextReader)objReader2);
+            AccessINI configINI2 = new AccessINI(objReader2);
 
             sFileList = configINI2.GetValue("APFWInsight", "css"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -471,7 +471,7 @@ namespace HotFixWrapper
 
             StreamReader objReader3 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader3.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI3 = new AccessINI((TextReader)objReader3);
+            AccessINI configINI3 = new AccessINI(objReader3);
 
             sFileList = configINI3.GetValue("APFWInsight", "images"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -507,7 +507,7 @@ namespace HotFixWrapper
 
             StreamReader objReader4 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader4.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI4 = new AccessINI((TextReader)objReader4);
+            AccessINI configINI4 = new AccessINI(objReader4);
 
             sFileList = configINI4.GetValue("APFWInsight", "lib"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -543,7 +543,7 @@ namespace HotFixWrapper
 
             StreamReader objReader5 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader5.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI5 = new AccessINI((TextReader)objReader5);
+            AccessINI configINI5 = new AccessINI(objReader5);
 
             sFileList = configINI5.GetValue("APFWInsight", "libamcharts"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -579,7 +579,7 @@ namespace HotFixWrapper
 
             StreamReader objReader6 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader6.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI6 = new AccessINI((TextReader)objReader6);
+            AccessINI configINI6 = new AccessINI(objReader6);
 
             sFileList = configINI6.GetValue("APFWInsight", "libamchartsammap"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -615,7 +615,7 @@ namespace HotFixWrapper
 
             StreamReader objReader7 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader7.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI7 = new AccessINI((TextReader)objReader7);
+            AccessINI configINI7 = new AccessINI(objReader7);
 
             sFileList = configINI7.GetValue("APFWInsight", "libamchartsammapmapsjs"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -651,7 +651,7 @@ namespace HotFixWrapper
 
             StreamReader objReader8 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader8.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI8 = new AccessINI((TextReader)objReader8);
+            AccessINI configINI8 = new AccessINI(objReader8);
 
             sFileList = configINI8.GetValue("APFWInsight", "libamchartsammapmapssvg"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -687,7 +687,7 @@ namespace HotFixWrapper
 
             StreamReader objReader9 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader9.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI9 = new AccessINI((TextReader)objReader9);
+            AccessINI configINI9 = new AccessINI(objReader9);
 
             sFileList = configINI9.GetValue("APFWInsight", "libcssimages"); //list of files returned from config INI
             if (sFileList.Length > 0)
@@ -723,7 +723,7 @@ namespace HotFixWrapper
 
             StreamReader objReader10 = new StreamReader(new FileStream(ConfigFile, FileMode.Open, FileAccess.Read));
             objReader10.BaseStream.Seek(0, SeekOrigin.Begin);
-            AccessINI configINI10 = new AccessINI((TextReader)objReader10);
+            AccessINI configINI10 = new AccessINI(objReader10);
 
             sFileList = configINI10.GetValue("APFWInsight", "src"); //list of files returned from config INI
             if (sFileList.Length > 0)

@@ -367,7 +367,7 @@ namespace HotFixWrapper
                 swLog.Flush();
                 char[] delimiter = new char[] { '.' };
                 string[] split = sValue.Split(delimiter);
-                string sVersion = split.GetValue(split.Length - 1).ToString();
+                string sVersion = split[split.Length - 1];
                 swLog.WriteLine("Version string separated: " + sVersion);
                 swLog.Flush();
 
